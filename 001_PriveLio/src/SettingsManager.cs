@@ -1,0 +1,201 @@
+namespace PriveLio
+{
+    using PriveLio.Logging;
+    using System;
+    using System.IO;
+
+    /// <summary>
+    /// Reads and writes "name = value~" lines in a text file, and logs each access to a file named
+    /// per day under logs.
+    /// </summary>
+    public class SettingsManager
+    {
+        private bool Initialized;
+        private int iSettingCount;
+        private LogWriting oLog = new LogWriting();
+        private string sSettingFile;
+        private string[] sSettingsCurr;
+        private string[] sSettingsNew;
+        private StreamReader sConfigReader;
+        private StreamWriter sConfigWriter;
+
+        public SettingsManager(string ConfigFile)
+        {
+            // The date in the log file name follows the current culture's short date format.
+            this.oLog.StartLog("logs\\SetMan" + DateTime.Now.ToShortDateString() + ".log", true);
+            this.oLog.WriteLog("------------------SettingsManager--------------------");
+            if (File.Exists(ConfigFile))
+            {
+                this.sSettingFile = ConfigFile;
+                this.Initialized = true;
+            }
+            else
+            {
+                this.oLog.WriteLog("SettingsManager(): Creating SettingsFile");
+                try
+                {
+                    // Creates an empty file and closes it at once, so later readers are not
+                    // blocked by an open handle.
+                    File.Create(ConfigFile).Dispose();
+                    this.sSettingFile = ConfigFile;
+                    this.Initialized = true;
+                    this.oLog.WriteLog("SettingsManager(): Creating SettingsFile ... DONE");
+                }
+                catch (Exception exception)
+                {
+                    // If creating the file fails, Initialized stays false; reads then return one
+                    // null line and writes do nothing.
+                    this.oLog.WriteLog("SettingsManager(): " + exception.Message);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Returns the text after "Parameter = " with the trailing '~' removed, or "INVALID" when
+        /// no line matches or reading fails.
+        /// </summary>
+        public string GetValue(string Parameter)
+        {
+            string str = "";
+            int num = 0;
+            int num2 = 0;
+            this.sSettingsCurr = this.ReadFile();
+            // Skips the name plus " = ". Example: for "Size" (4), the value starts at 7; the line
+            // "Size = 12~" (length 10) gives Substring(7, 2), which is "12".
+            num = Parameter.Length + 3;
+            foreach (string str2 in this.sSettingsCurr)
+            {
+                if (str2 != null)
+                {
+                    string str3 = str2;
+                    // Dotted placeholders are turned back into umlaut characters before the name
+                    // is matched.
+                    if ((((str3.Contains(".oe.") || str3.Contains(".ae.")) || str3.Contains(".ue.")) || str3.Contains(".Oe.")) || str3.Contains(".Ae.") || str3.Contains(".Ue."))
+                    {
+                        str3 = str3.Replace(".oe.", "ö");
+                        str3 = str3.Replace(".ae.", "ä");
+                        str3 = str3.Replace(".ue.", "ü");
+                        str3 = str3.Replace(".Oe.", "Ö");
+                        str3 = str3.Replace(".Ae.", "Ä");
+                        str3 = str3.Replace(".Ue.", "Ü");
+                    }
+                    if (str3.Contains(Parameter + " = "))
+                    {
+                        try
+                        {
+                            this.oLog.WriteLog("GetValue(" + Parameter + "): ConfStr:" + str3);
+                            num2 = str3.Length;
+                            str = str3.Substring(num, (num2 - num) - 1);
+                            this.oLog.WriteLog("GetValue(" + Parameter + "): Value: " + str);
+                            return str;
+                        }
+                        catch (Exception exception)
+                        {
+                            this.oLog.WriteLog("GetValue(" + Parameter + "): " + exception.Message);
+                            return "INVALID";
+                        }
+                    }
+                }
+                else
+                {
+                    // The first null entry marks the end of the read lines, so the search stops
+                    // there.
+                    return "INVALID";
+                }
+            }
+            return "INVALID";
+        }
+
+        /// <summary>
+        /// Returns a fixed 1000-slot array filled from the start. Slots after the last line stay
+        /// null, and callers use the first null slot as the end marker.
+        /// </summary>
+        private string[] ReadFile()
+        {
+            if (this.Initialized)
+            {
+                try
+                {
+                    string[] strArray;
+                    int num;
+                    this.sConfigReader = new StreamReader(this.sSettingFile);
+                    this.sSettingsCurr = new string[0x3e8];
+                    for (num = 0; !this.sConfigReader.EndOfStream; num++)
+                    {
+                        this.sSettingsCurr[num] = this.sConfigReader.ReadLine();
+                    }
+                    this.sConfigReader.Close();
+                    strArray = this.sSettingsCurr;
+                    return strArray;
+                }
+                catch (Exception exception)
+                {
+                    this.oLog.WriteLog("ReadFile(): " + exception.Message);
+                    if (this.sConfigReader != null)
+                    {
+                        this.sConfigReader.Close();
+                    }
+                    return new string[1];
+                }
+            }
+            return new string[1];
+        }
+
+        /// <summary>
+        /// Overwrites the first line that contains the parameter name as a substring; otherwise
+        /// writes into the first empty or null slot, which appends the setting.
+        /// </summary>
+        public void SetValue(string Parameter, string Value)
+        {
+            this.sSettingsCurr = this.ReadFile();
+            // Both fields refer to the same array, so the edits land in the current settings too.
+            this.sSettingsNew = this.sSettingsCurr;
+            int index = 0;
+            while (index < 0x3e8)
+            {
+                string str = this.sSettingsCurr[index];
+                if (str == null)
+                {
+                    this.sSettingsNew[index] = Parameter + " = " + Value + "~";
+                    break;
+                }
+                if (str != "")
+                {
+                    if (str.Contains(Parameter))
+                    {
+                        this.sSettingsNew[index] = Parameter + " = " + Value + "~";
+                        break;
+                    }
+                }
+                else
+                {
+                    this.sSettingsNew[index] = Parameter + " = " + Value + "~";
+                    break;
+                }
+                index++;
+            }
+            this.WriteOut();
+        }
+
+        private void WriteOut()
+        {
+            if (this.Initialized)
+            {
+                // The whole file is rewritten, and null slots are written as empty lines.
+                this.sConfigWriter = new StreamWriter(this.sSettingFile);
+                foreach (string str in this.sSettingsNew)
+                {
+                    try
+                    {
+                        this.sConfigWriter.WriteLine(str);
+                    }
+                    catch (Exception exception)
+                    {
+                        this.oLog.WriteLog("WriteOut(): " + exception.Message);
+                    }
+                }
+                this.sConfigWriter.Close();
+            }
+        }
+    }
+}

@@ -1,0 +1,756 @@
+namespace PriveLio.SkinLib
+{
+    using PriveLio.SkinLib.SkinLib;
+    using System;
+    using System.ComponentModel;
+    using System.Drawing;
+    using System.Drawing.Drawing2D;
+    using System.Runtime.CompilerServices;
+    using System.Windows.Forms;
+
+    /// <summary>
+    /// Holds one shared skin state for a single target form: colours, fonts and images for the
+    /// normal and hovered states, the title-bar image, and flags for regions and non-client
+    /// painting.
+    /// </summary>
+    public class SkinSingleton
+    {
+        private bool m_bDrawTitlebar;
+        private bool m_bEnableNonClientAreaPaint;
+        private bool m_bEnableVisualStyles;
+        private bool m_bIsSkinActive;
+        private bool m_bMouseHover;
+        private bool m_bNonClientAreaDoubleBuffering;
+        private bool m_bUseRegions;
+        private uint m_dwCtrlStyle;
+        private System.Drawing.Font m_FontDeact;
+        private System.Drawing.Font m_FontHover;
+        private System.Drawing.Font m_FontLeave;
+        private System.Drawing.Font m_FontOrig;
+        private System.Windows.Forms.Form m_frmForm;
+        private System.Drawing.Image m_imgBackgroundDeact;
+        private System.Drawing.Image m_imgBackgroundHover;
+        private System.Drawing.Image m_imgBackgroundLeave;
+        private System.Drawing.Image m_imgBackgroundOrig;
+        private System.Drawing.Image m_imgDeact;
+        private System.Drawing.Image m_imgHovered;
+        private System.Drawing.Image m_imgLeave;
+        private System.Drawing.Image m_imgOrig;
+        private System.Drawing.Image m_imgTitlebar;
+        private SystemMenu m_sysMenu;
+        private Color m_bBackColorDeact = Color.Empty;
+        private Color m_bBackColorHovered = Color.Empty;
+        private Color m_bBackColorLeave = Color.Empty;
+        private Color m_bBackColorOrig = Color.Empty;
+        private Color m_bForeColorDeact = Color.Empty;
+        private Color m_bForeColorHovered = Color.Empty;
+        private Color m_bForeColorLeave = Color.Empty;
+        private Color m_bForeColorOrig = Color.Empty;
+        private ControlFactory m_ctrlFactory = new ControlFactory();
+        private IntPtr m_hDC = IntPtr.Zero;
+        private SkinInfo m_SkinInfo = new SkinInfo();
+        private string m_sName = "Default";
+        private MessageFilter mobjMessageFilter;
+        private static SkinSingleton skinSingleton;
+
+        /// <summary>
+        /// Private so that instances come only from Create or the SKINSINGLETON accessor.
+        /// </summary>
+        private SkinSingleton()
+        {
+            this.mobjMessageFilter = new MessageFilter();
+            // Regions are turned on here, but InitRegions returns false at this point because no
+            // Form has been assigned yet; InstallSkin applies the regions again once the form is
+            // known.
+            this.UseRegions = true;
+            this.EnableNonClientAreaPaint = true;
+            this.DrawTitleBar = true;
+            // Setting false only stores nothing and changes nothing, because the setter acts only
+            // on true.
+            this.EnableVisualStyles = false;
+            if (this.UseRegions)
+            {
+                this.InitRegions();
+            }
+        }
+
+        /// <summary>
+        /// Each call replaces the shared instance, so state set on an earlier instance is no longer
+        /// reachable through SKINSINGLETON.
+        /// </summary>
+        public static SkinSingleton Create()
+        {
+            skinSingleton = new SkinSingleton();
+            return skinSingleton;
+        }
+
+        private void ctrl_MouseEnter(object sender, EventArgs e)
+        {
+            this.DoMouseEnter((Control)sender);
+        }
+
+        private void ctrl_MouseLeave(object sender, EventArgs e)
+        {
+            this.DoMouseLeave((Control)sender);
+        }
+
+        private void ctrl_Paint(object sender, PaintEventArgs e)
+        {
+
+        }
+
+        /// <summary>
+        /// Hover state: colours and font are copied from the hovered settings. The image is
+        /// rescaled to the control's current client size each time, so a control that has since
+        /// been resized still gets a fitting background.
+        /// </summary>
+        private void DoMouseEnter(Control ctrl)
+        {
+            ctrl.ForeColor = this.ForeColorHovered;
+            ctrl.BackColor = this.BackColorHovered;
+            if (this.ImageHovered != null)
+            {
+                ctrl.BackgroundImage = new Bitmap(this.ImageHovered, ctrl.ClientRectangle.Width, ctrl.ClientRectangle.Height);
+            }
+            ctrl.Font = this.FontHovered;
+        }
+
+        /// <summary>
+        /// Leave state mirrors DoMouseEnter. If ImageLeave is null, the control keeps whatever
+        /// background image it already had.
+        /// </summary>
+        private void DoMouseLeave(Control ctrl)
+        {
+            ctrl.ForeColor = this.ForeColorLeave;
+            ctrl.BackColor = this.BackColorLeave;
+            ctrl.Font = this.FontLeave;
+            if (this.ImageLeave != null)
+            {
+                ctrl.BackgroundImage = new Bitmap(this.ImageLeave, ctrl.ClientRectangle.Width, ctrl.ClientRectangle.Height);
+            }
+        }
+
+        /// <summary>
+        /// Assigns every child of the form to the skinned wrapper that the factory gives for its
+        /// type, and draws only the one whose handle matches hWnd. Returns true only when every
+        /// child's type had a wrapper; returns true as well when no form is set.
+        /// </summary>
+        public bool DrawControls(IntPtr hWnd)
+        {
+            int num = 0;
+            SkinnedControl zctrl = null;
+            if (this.m_frmForm != null)
+            {
+                foreach (Control control3 in this.m_frmForm.Controls)
+                {
+                    zctrl = this.m_ctrlFactory.GetObject(control3.GetType());
+                    if (zctrl != null)
+                    {
+                        zctrl.Control = control3;
+                        // Reading Handle forces the control's window to be created if it does not
+                        // exist yet.
+                        if (control3.Handle == hWnd)
+                        {
+                            zctrl.Draw();
+                        }
+                    }
+                    else
+                    {
+                        num++;
+                    }
+                }
+                zctrl = this.m_ctrlFactory.GetObject(this.m_frmForm.GetType());
+            }
+            return (num <= 0);
+        }
+
+        /// <summary>
+        /// Applies the leave background to each direct child of the form, then attaches (bEnable
+        /// true) or detaches (false) the hover, leave and paint handlers. Returns false only when
+        /// no form is set.
+        /// </summary>
+        public bool InitHandlers(bool bEnable)
+        {
+            if (this.m_frmForm == null)
+            {
+                return false;
+            }
+            foreach (Control control in this.m_frmForm.Controls)
+            {
+                Graphics graphics;
+                control.BackgroundImage = this.BackgroundImageLeave;
+                graphics = control.CreateGraphics();
+                // Drawn straight away through CreateGraphics, so the image shows before the next
+                // normal paint.
+                if (control.BackgroundImage != null)
+                    graphics.DrawImage(control.BackgroundImage, control.ClientRectangle);
+                if (bEnable)
+                {
+                    // Enter then Leave leaves each control in its leave state while making sure
+                    // the hovered settings have already been applied once.
+                    this.DoMouseEnter(control);
+                    this.DoMouseLeave(control);
+                    control.MouseEnter += new EventHandler(this.ctrl_MouseEnter);
+                    control.MouseLeave += new EventHandler(this.ctrl_MouseLeave);
+                    control.Paint += new PaintEventHandler(this.ctrl_Paint);
+                    // The form-level handlers sit inside the per-control loop, so they are
+                    // attached once per child. Removal in the else branch follows the same
+                    // per-control pattern, so each pass takes away one attachment.
+                    this.m_frmForm.Paint += new PaintEventHandler(this.m_frmForm_Paint);
+                    this.m_frmForm.Resize += new EventHandler(this.m_frmForm_Resize);
+                    this.m_frmForm.MouseUp += new MouseEventHandler(this.m_frmForm_MouseUp);
+                }
+                else
+                {
+                    // Removing a delegate that was never added has no effect, so a disable call
+                    // before any enable is harmless.
+                    control.MouseEnter -= new EventHandler(this.ctrl_MouseEnter);
+                    control.MouseLeave -= new EventHandler(this.ctrl_MouseLeave);
+                    control.Paint -= new PaintEventHandler(this.ctrl_Paint);
+                    this.m_frmForm.Paint -= new PaintEventHandler(this.m_frmForm_Paint);
+                    this.m_frmForm.Resize -= new EventHandler(this.m_frmForm_Resize);
+                    this.m_frmForm.MouseUp -= new MouseEventHandler(this.m_frmForm_MouseUp);
+                }
+                // Update flushes any pending paint first; Invalidate then queues a full repaint
+                // with the new state.
+                control.Update();
+                control.Invalidate();
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// Clips every direct child of the form to a rounded rectangle built from its client area,
+        /// using a corner value of 5. Controls nested inside containers are not reshaped. Returns
+        /// false when no form is set.
+        /// </summary>
+        public bool InitRegions()
+        {
+            RoundedRectangleRegion region = new RoundedRectangleRegion();
+            if (this.Form == null)
+            {
+                return false;
+            }
+            foreach (Control control in this.m_frmForm.Controls)
+            {
+                // The region is computed from the current client size, so after a resize it has to
+                // be rebuilt, which UpdateControls does.
+                control.Region = region.GetRoundedRect(new RectangleF((float)control.ClientRectangle.Left, (float)control.ClientRectangle.Top, (float)control.ClientRectangle.Width, (float)control.ClientRectangle.Height), 5);
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// The Form property must be set before this call; otherwise only a message box is shown
+        /// and nothing is installed.
+        /// </summary>
+        public void InstallSkin()
+        {
+            if (this.m_frmForm == null)
+            {
+                MessageBox.Show("Please Set Form pointer to form which should be skinned!", "Skin initialization error!");
+            }
+            else
+            {
+                // The form background is looked up by the form's base type, so a form derived from
+                // Form uses the wrapper registered for Form.
+                this.m_frmForm.BackgroundImage = this.m_ctrlFactory.GetObject(this.m_frmForm.GetType().BaseType).Properties.GetBackgroundImage(CONTROLSTATES.SINGLETON.ORIG.ToString());
+                Application.AddMessageFilter(this.mobjMessageFilter);
+                this.SetSkinActive(true);
+                this.m_sysMenu = SystemMenu.FromForm(this.m_frmForm);
+                // Adds an entry to the form's system menu as a visible sign that the skin is
+                // active; the numeric value is the menu item identifier.
+                this.m_sysMenu.AppendMenu(0x2b67, "Skins are in use...");
+                // These fixed colours overwrite anything set on the properties beforehand, and
+                // InitHandlers below applies them right away.
+                this.BackColorLeave = Color.Black;
+                this.BackColorHovered = Color.Black;
+                this.ForeColorLeave = Color.Green;
+                this.ForeColorHovered = Color.Orange;
+                this.InitHandlers(true);
+                if (this.UseRegions)
+                {
+                    this.InitRegions();
+                }
+            }
+        }
+
+        public bool LoadSkin(string sName)
+        {
+            SkinLoader loader1 = new SkinLoader(sName);
+            return loader1.Load(sName);
+        }
+
+        /// <summary>
+        /// Rescales the current form background to the form's size after each mouse-up. If
+        /// BackgroundImage is null, the Bitmap constructor throws.
+        /// </summary>
+        private void m_frmForm_MouseUp(object sender, MouseEventArgs e)
+        {
+            this.m_frmForm.BackgroundImage = new Bitmap(this.m_frmForm.BackgroundImage, this.m_frmForm.Size);
+            this.m_frmForm.Invalidate(this.m_frmForm.ClientRectangle, false);
+        }
+
+        private void m_frmForm_Paint(object sender, PaintEventArgs e)
+        {
+        }
+
+        private void m_frmForm_Resize(object sender, EventArgs e)
+        {
+        }
+
+        /// <summary>
+        /// Records style bits in a single field shared by all controls, not per control. The
+        /// control is repainted only when the combined bits actually changed. Always returns true.
+        /// </summary>
+        private bool ModifyStyle(Control ctrl, uint dwStylesToRemove, uint dwStylesToAdd)
+        {
+            uint dwCtrlStyle = this.m_dwCtrlStyle;
+            this.m_dwCtrlStyle |= dwStylesToAdd;
+            this.m_dwCtrlStyle &= ~dwStylesToRemove;
+            if (dwCtrlStyle != this.m_dwCtrlStyle)
+            {
+                ctrl.Invalidate();
+                Win32Native.SendMessage(ctrl.Handle, 0xf, IntPtr.Zero, IntPtr.Zero);
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// Paints the title-bar image and a caption text directly into the window DC. Only the hwnd
+        /// of the assigned form is used; the other parameters are not read. Nothing happens unless
+        /// DrawTitleBar is set, a form is assigned and a title-bar image exists.
+        /// </summary>
+        public void PaintActive(IntPtr hwnd, IntPtr wParam, IntPtr lParam, bool bIsActive)
+        {
+            if (this.DrawTitleBar && (this.m_frmForm != null))
+            {
+                Rectangle empty = Rectangle.Empty;
+                if (this.m_imgTitlebar != null)
+                {
+                    this.m_hDC = Win32Native.GetWindowDC(this.m_frmForm.Handle);
+                    Win32Native.GetWindowRectFixed(this.m_frmForm.Handle, ref empty);
+                    Win32Native.GUIRECT grectClient = new Win32Native.GUIRECT();
+                    int systemMetrics = Win32Native.GetSystemMetrics(30);
+                    int num2 = Win32Native.GetSystemMetrics(5);
+                    int num3 = Win32Native.GetSystemMetrics(0x20);
+                    int num4 = Win32Native.GetSystemMetrics(0x21);
+                    int num5 = Win32Native.GetSystemMetrics(0x1f);
+                    // The strip's left edge and top come from the sum of system metrics, and its
+                    // right edge is the window width minus one of them. All values are relative to
+                    // the window DC, not the screen.
+                    grectClient.left = (systemMetrics + num2) + num3;
+                    grectClient.top = num4;
+                    grectClient.right = (empty.Right - empty.Left) - Win32Native.GetSystemMetrics(0x20);
+                    grectClient.bottom = num5 + 1;
+                    RectangleF bounds = new RectangleF((float)grectClient.left, (float)grectClient.top, (float)(grectClient.right - grectClient.left), (float)(grectClient.bottom - grectClient.top));
+                    Graphics graphics = Graphics.FromHdc(this.m_hDC);
+                    if (this.m_imgTitlebar != null)
+                    {
+                        graphics.DrawImage(this.m_imgTitlebar, bounds);
+                    }
+                    CaptionButton button = new CaptionButton();
+                    Rectangle layoutRectangle = Rectangle.Round(bounds);
+                    // A count of -1 tells DrawText that the string is null-terminated and to work
+                    // out its length itself.
+                    Win32Native.DrawTextA(this.m_hDC, "Left Justified Caption", -1, ref layoutRectangle, 0);
+                    // The DC comes from GetWindowDC, so it has to be released with ReleaseDC for
+                    // the same window handle.
+                    Win32Native.ReleaseDC(this.m_frmForm.Handle, this.m_hDC);
+                    graphics.Dispose();
+                }
+            }
+        }
+
+        private void SetSkinActive(bool bEnable)
+        {
+            this.m_bIsSkinActive = bEnable;
+        }
+
+        public void Test()
+        {
+            SkinnedControl zctrl = new SkinnedTextBox();
+            Image image = null;
+            zctrl.Properties.SetBackgroundImage(CONTROLSTATES.SINGLETON.HOVERED.ToString(), image);
+        }
+
+        /// <summary>
+        /// Reverses InstallSkin. The system menu entry, the region shapes and the colours already
+        /// applied stay on the controls.
+        /// </summary>
+        public void UninstallSkin()
+        {
+            Application.RemoveMessageFilter(this.mobjMessageFilter);
+            this.InitHandlers(false);
+            this.SetSkinActive(false);
+        }
+
+        public void UpdateControls()
+        {
+            this.InitRegions();
+        }
+
+        public Color BackColorHovered
+        {
+            get
+            {
+                return this.m_bBackColorHovered;
+            }
+            set
+            {
+                this.m_bBackColorHovered = value;
+            }
+        }
+
+        public Color BackColorLeave
+        {
+            get
+            {
+                return this.m_bBackColorLeave;
+            }
+            set
+            {
+                this.m_bBackColorLeave = value;
+            }
+        }
+
+        public Image BackgroundImageDeact
+        {
+            get
+            {
+                return this.m_imgBackgroundDeact;
+            }
+            set
+            {
+                this.m_imgBackgroundDeact = value;
+            }
+        }
+
+        public Image BackgroundImageHover
+        {
+            get
+            {
+                return this.m_imgBackgroundHover;
+            }
+            set
+            {
+                this.m_imgBackgroundHover = value;
+            }
+        }
+
+        public Image BackgroundImageLeave
+        {
+            get
+            {
+                return this.m_imgBackgroundLeave;
+            }
+            set
+            {
+                this.m_imgBackgroundLeave = value;
+            }
+        }
+
+        public Image BackgroundImageOrig
+        {
+            get
+            {
+                return this.m_imgBackgroundOrig;
+            }
+            set
+            {
+                this.m_imgBackgroundOrig = value;
+            }
+        }
+
+        /// <summary>
+        /// The invalidation runs before the new value is stored, but the repaint it triggers
+        /// arrives later through the message queue and so sees the new value.
+        /// </summary>
+        public bool DrawTitleBar
+        {
+            get
+            {
+                return this.m_bDrawTitlebar;
+            }
+            set
+            {
+                if (this.m_frmForm != null)
+                {
+                    this.m_frmForm.Invalidate();
+                }
+                this.m_bDrawTitlebar = value;
+            }
+        }
+
+        public bool EnableNonClientAreaPaint
+        {
+            get
+            {
+                return this.m_bEnableNonClientAreaPaint;
+            }
+            set
+            {
+                this.m_bEnableNonClientAreaPaint = value;
+            }
+        }
+
+        /// <summary>
+        /// Visual styles can only be turned on here. The getter always reports the field's default
+        /// of false.
+        /// </summary>
+        public bool EnableVisualStyles
+        {
+            get
+            {
+                return this.m_bEnableVisualStyles;
+            }
+            set
+            {
+                if (value)
+                {
+                    Application.EnableVisualStyles();
+                }
+            }
+        }
+
+        public Font FontDeact
+        {
+            get
+            {
+                return this.m_FontDeact;
+            }
+            set
+            {
+                this.m_FontDeact = value;
+            }
+        }
+
+        public Font FontHovered
+        {
+            get
+            {
+                return this.m_FontHover;
+            }
+            set
+            {
+                this.m_FontHover = value;
+            }
+        }
+
+        public Font FontLeave
+        {
+            get
+            {
+                return this.m_FontLeave;
+            }
+            set
+            {
+                this.m_FontLeave = value;
+            }
+        }
+
+        public Font FontOrig
+        {
+            get
+            {
+                return this.m_FontOrig;
+            }
+            set
+            {
+                this.m_FontOrig = value;
+            }
+        }
+
+        public Color ForeColorHovered
+        {
+            get
+            {
+                return this.m_bForeColorHovered;
+            }
+            set
+            {
+                this.m_bForeColorHovered = value;
+            }
+        }
+
+        public Color ForeColorLeave
+        {
+            get
+            {
+                return this.m_bForeColorLeave;
+            }
+            set
+            {
+                this.m_bForeColorLeave = value;
+            }
+        }
+
+        public Form Form
+        {
+            get
+            {
+                return this.m_frmForm;
+            }
+            set
+            {
+                this.m_frmForm = value;
+            }
+        }
+
+        public Image ImageDeact
+        {
+            get
+            {
+                return this.m_imgDeact;
+            }
+            set
+            {
+                this.m_imgDeact = value;
+            }
+        }
+
+        public Image ImageHovered
+        {
+            get
+            {
+                return this.m_imgHovered;
+            }
+            set
+            {
+                this.m_imgHovered = value;
+            }
+        }
+
+        public Image ImageLeave
+        {
+            get
+            {
+                return this.m_imgLeave;
+            }
+            set
+            {
+                this.m_imgLeave = value;
+            }
+        }
+
+        public Image ImageOrig
+        {
+            get
+            {
+                return this.m_imgOrig;
+            }
+            set
+            {
+                this.m_imgOrig = value;
+            }
+        }
+
+        public Image ImageTitlebar
+        {
+            get
+            {
+                return this.m_imgTitlebar;
+            }
+            set
+            {
+                this.m_imgTitlebar = value;
+            }
+        }
+
+        public SkinInfo Info
+        {
+            get
+            {
+                return this.m_SkinInfo;
+            }
+            set
+            {
+                this.m_SkinInfo = value;
+            }
+        }
+
+        public bool IsSkinActive
+        {
+            get
+            {
+                return this.m_bIsSkinActive;
+            }
+        }
+
+        public bool MouseHover
+        {
+            get
+            {
+                return this.m_bMouseHover;
+            }
+            set
+            {
+                this.m_bMouseHover = value;
+            }
+        }
+
+        public string Name
+        {
+            get
+            {
+                return this.m_sName;
+            }
+            set
+            {
+                this.m_sName = value;
+            }
+        }
+
+        [DefaultValue(false)]
+        public virtual bool NonClientAreaDoubleBuffering
+        {
+            get
+            {
+                return this.m_bNonClientAreaDoubleBuffering;
+            }
+            set
+            {
+                this.m_bNonClientAreaDoubleBuffering = value;
+            }
+        }
+
+        /// <summary>
+        /// Created lazily on first access. There is no locking, so first use is expected on the UI
+        /// thread.
+        /// </summary>
+        public static SkinSingleton SKINSINGLETON
+        {
+            get
+            {
+                if (skinSingleton == null)
+                {
+                    Create();
+                }
+                return skinSingleton;
+            }
+        }
+
+        public bool UseRegions
+        {
+            get
+            {
+                return this.m_bUseRegions;
+            }
+            set
+            {
+                this.m_bUseRegions = value;
+            }
+        }
+
+        public class SkinInfo
+        {
+            public string Author;
+            public string Comment;
+            public string Homepage;
+            public string Mail;
+            public string Name;
+            public string Screenshot;
+            public string Thumbnail;
+        }
+    }
+}

@@ -1,0 +1,12 @@
+using System.Windows.Forms;
+	
+namespace PriveLio.SkinLib
+{
+	public class SkinnedRichTextBox : SkinnedControl
+	{
+	    // Constructor 
+        public SkinnedRichTextBox() 
+        {
+        }
+	}
+}
