@@ -24,7 +24,9 @@ namespace PriveLio
             // The date in the log file name follows the current culture's short date format.
             this.oLog.StartLog("logs\\SetMan" + DateTime.Now.ToShortDateString() + ".log", true);
             this.oLog.WriteLog("------------------SettingsManager--------------------");
-            if (File.Exists(ConfigFile))
+            // Mono's path mapping (MONO_IOMAP) leaves File.Exists out, so a backslash path is
+            // checked with the platform's separator; otherwise an existing file is created anew.
+            if (File.Exists(ConfigFile.Replace('\\', Path.DirectorySeparatorChar)))
             {
                 this.sSettingFile = ConfigFile;
                 this.Initialized = true;

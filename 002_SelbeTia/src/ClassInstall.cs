@@ -24,7 +24,7 @@ namespace SelbeTia
         /// </summary>
         public void Install(string sPfad)
         {
-            oLog.StartLog("install.log", false);
+            oLog.StartLog("logs\\install.log", false);
 
                 oLog.WriteLog("Installation started");
 
@@ -46,7 +46,7 @@ namespace SelbeTia
                 // CreateRegkeys DefaultIcon
                 oLog.WriteLog("CreateRegkeys(): Creating DefaultIcon");
 
-                Registry.SetValue(@"HKEY_CLASSES_ROOT\X-Play.MP3\DefaultIcon", null, sInstPfad + "\\IconSet\\icons.dll,-10");
+                Registry.SetValue(@"HKEY_CLASSES_ROOT\X-Play.MP3\DefaultIcon", "", sInstPfad + "\\IconSet\\icons.dll,-10");
 
                 oLog.WriteLog("CreateRegkeys(): DefaultIcon --- Done");
 
@@ -55,14 +55,14 @@ namespace SelbeTia
 
                 // The exe path is quoted so install directories with spaces still launch; %1
                 // receives the clicked file.
-                Registry.SetValue(@"HKEY_CLASSES_ROOT\X-Play.MP3\shell\open\command", null, "\"" + sInstPfad + "\\X-Play.exe\" %1");
+                Registry.SetValue(@"HKEY_CLASSES_ROOT\X-Play.MP3\shell\open\command", "", "\"" + sInstPfad + "\\X-Play.exe\" %1");
 
                 oLog.WriteLog("CreateRegkeys(): Shell Open\\command --- Done");
 
                 // CreateRegkeys shell\play\command
                 oLog.WriteLog("CreateRegkeys(): Creating Play\\command Entry");
 
-                Registry.SetValue(@"HKEY_CLASSES_ROOT\X-Play.MP3\shell\play\command", null, "\"" + sInstPfad + "\\X-Play.exe\" %1");
+                Registry.SetValue(@"HKEY_CLASSES_ROOT\X-Play.MP3\shell\play\command", "", "\"" + sInstPfad + "\\X-Play.exe\" %1");
 
                 oLog.WriteLog("CreateRegkeys(): Shell Play\\command --- Done");
 
@@ -71,7 +71,7 @@ namespace SelbeTia
 
                 // Points .mp3 at the ProgID only after the ProgID's icon and commands exist, so
                 // the extension is never mapped to an empty class.
-                Registry.SetValue(@"HKEY_CLASSES_ROOT\.mp3", null, "X-Play.MP3");
+                Registry.SetValue(@"HKEY_CLASSES_ROOT\.mp3", "", "X-Play.MP3");
 
                 oLog.WriteLog("CreateRegkeys(): .mp3 --- Done");
 

@@ -452,6 +452,7 @@ namespace SelbeTia
             this.listBoxSongs.BorderStyle = System.Windows.Forms.BorderStyle.None;
             this.listBoxSongs.Dock = System.Windows.Forms.DockStyle.Fill;
             this.listBoxSongs.FormattingEnabled = true;
+            this.listBoxSongs.ForeColor = System.Drawing.SystemColors.WindowText;
             this.listBoxSongs.Location = new System.Drawing.Point(0, 0);
             this.listBoxSongs.Name = "listBoxSongs";
             this.listBoxSongs.Size = new System.Drawing.Size(377, 247);
@@ -1263,9 +1264,9 @@ namespace SelbeTia
                 if (oDataTable != null)
                 {
                     // Rows are read from the cached oDataTable filled by ShowArtistList, not from
-                    // the oTable argument; callers pass null. iID is a zero-based row index, so
-                    // callers starting at 1 skip the first row.
-                    oResult = oDataTable.Rows[iID].ItemArray;
+                    // the oTable argument; callers pass null. Callers count iID from 1, so row
+                    // iID - 1 is read.
+                    oResult = oDataTable.Rows[iID - 1].ItemArray;
                 }
             }
             catch (Exception ex)
@@ -1744,6 +1745,8 @@ namespace SelbeTia
             {
                 this.iMode = 2;
             }
+            // The player takes the saved mode, which applies from its next Play.
+            this.oPlayer.SetEngineMode(this.iMode);
 
             try
             {
@@ -1908,8 +1911,16 @@ namespace SelbeTia
         private void ShowSplash()
         {
             FormSplash frmSplash = new FormSplash();
-            frmSplash.ShowDialog();
-            frmSplash.Close();
+            try
+            {
+                frmSplash.ShowDialog();
+            }
+            finally
+            {
+                // Aborting this thread ends the dialog's loop; the window is closed here, or it
+                // stays open over the main window.
+                frmSplash.Close();
+            }
             this.Activate();
             this.BringToFront();
         }

@@ -410,7 +410,6 @@ namespace SelbeTia
             int i = 0;
             string sCommand = "INSERT INTO musik (Song,Album,Interpret,Pfad) VALUES ('Test','TastA','TestI','TestP');";
 
-            StreamReader SReader = new StreamReader("config.conf");
             try
             {
                 mySqlConnectionUpdate.ConnectionString = "Data Source=database/CSDB.sqlite;Version=3;New=False;Compress=True;";

@@ -131,7 +131,7 @@ namespace PriveLio.Networking
                     {
                         iClients = i;
                         WriteLog("Authentifizierung fehlgeschlagen: Sende AuthKeyWord an Client [" + i.ToString() + "]");
-                        SendMsg("*IP"); //Senden eines Fehlerwertes was das Client Programm als Authentifizierungsfehler interpretieren kann
+                        oClient[i].Client.Send(System.Text.Encoding.ASCII.GetBytes("*IP")); //Senden eines unverschlüsselten Fehlerwertes nur an diesen Client, den das Client Programm als Authentifizierungsfehler interpretieren kann
                         WriteLog("AuthKeyWord an Client [" + i.ToString() + "] gesendet");
                         oClient[i].Client.Disconnect(true);
                         iClients = i - 1;

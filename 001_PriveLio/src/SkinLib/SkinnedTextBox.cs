@@ -1,7 +1,5 @@
 #region Using...
 
-using PriveLio.SkinTypes;
-
 #endregion
 
 namespace PriveLio.SkinLib

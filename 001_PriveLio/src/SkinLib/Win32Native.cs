@@ -148,6 +148,20 @@ namespace PriveLio.SkinLib
 			WM_SIZE = 5,
 			WM_SIZING = 532
 		}
+		/// <summary>
+		/// DrawFrameControl types.
+		/// </summary>
+		public enum DFCTYPE
+		{
+			DFC_BUTTON = 4
+		}
+		/// <summary>
+		/// DrawFrameControl states.
+		/// </summary>
+		public enum DFCS
+		{
+			DFCS_BUTTON3STATE = 8
+		}
 
 		public const long DCX_CACHE = 2;
 		public const long DCX_CLIPCHILDREN = 8;

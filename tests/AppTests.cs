@@ -1,0 +1,112 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using Microsoft.Win32;
+using PriveLio.Audio;
+using PriveLio.Messenger;
+using SelbeTia;
+using Xunit;
+
+namespace XPlay.Tests
+{
+    /// <summary>X-Play's start, its settings screens, the install button and the messenger hook.</summary>
+    public class AppTests
+    {
+        [Fact]
+        public void StartShowsCaptionsAndColoursOfTheShippedFilesAndClosesTheSplash()
+        {
+            TestEnv.NewWorkDir();
+            using (FormMain main = new FormMain())
+            {
+                Assert.Equal("Zeit", Priv.Get<Label>(main, "labelCurrTime").Text);
+                Assert.Equal("Menü", Priv.Get<ToolStripMenuItem>(main, "menüToolStripMenuItem").Text);
+                Assert.Equal("Previos", Priv.Get<ToolStripMenuItem>(main, "previousToolStripMenuItem").Text);
+                Assert.Equal(Color.FromArgb(128, 64, 0), Priv.Get<ListBox>(main, "listBoxSongs").BackColor);
+                Assert.Equal(Color.FromArgb(105, 105, 105), Priv.Get<Panel>(main, "panelUnderground").BackColor);
+                Assert.True(Priv.Get<Thread>(main, "oThread").Join(2000));
+                Assert.Empty(Application.OpenForms.OfType<FormSplash>());
+            }
+        }
+
+        [Fact]
+        public void VisualSettingsAreWhatFormMainApplies()
+        {
+            TestEnv.NewWorkDir();
+            using (FormSettings settings = new FormSettings())
+            {
+                settings.WriteColor("010 020 030");
+                settings.WriteMenuColor("200 100 000");
+                Priv.Get<TrackBar>(settings, "trackBarTransparency").Value = 80;
+                Assert.Equal(80, settings.GetTransparency());
+            }
+            using (FormMain main = new FormMain())
+            {
+                Assert.Equal(Color.FromArgb(10, 20, 30), Priv.Get<TreeView>(main, "treeViewInterpreten").BackColor);
+                Assert.Equal(Color.FromArgb(200, 100, 0), Priv.Get<Panel>(main, "panelUnderground").BackColor);
+                Assert.Equal(0.8, main.Opacity, 2);
+            }
+        }
+
+        [Fact]
+        public void EngineAndLanguageChoicesAreSavedAndTakenAtTheNextStart()
+        {
+            TestEnv.NewWorkDir();
+            using (FormSettings settings = new FormSettings())
+            {
+                Priv.Get<RadioButton>(settings, "radioButtonH44z").Checked = true;
+                Assert.Single(Boxes.Dismiss(() => Priv.Click(settings, "buttonÄndern2_Click")));
+                Priv.Get<ComboBox>(settings, "comboBoxSprache").Text = "English";
+                Priv.Click(settings, "buttonÄndernSprache_Click");
+            }
+            using (FormSettings settings = new FormSettings())
+            {
+                Assert.Equal(1, settings.ReadEngineMode());
+                Assert.True(Priv.Get<RadioButton>(settings, "radioButtonH44z").Checked);
+                Assert.Equal("Language", Priv.Get<GroupBox>(settings, "groupBoxSprache").Text);
+            }
+            using (FormMain main = new FormMain())
+            {
+                Assert.Equal("Time", Priv.Get<Label>(main, "labelCurrTime").Text);
+                Assert.Equal(1, Priv.Get<int>(Priv.Get<FmodKlasse>(main, "oPlayer"), "iMode"));
+            }
+        }
+
+        [Fact]
+        public void InstallRegistersTheMp3AssociationAndLogsIt()
+        {
+            TestEnv.NewWorkDir();
+            using (FormSettings settings = new FormSettings())
+            {
+                Priv.Click(settings, "buttonInstall_Click");
+            }
+            string command = (string)Registry.GetValue(@"HKEY_CLASSES_ROOT\X-Play.MP3\shell\open\command", "", null);
+            Assert.Equal("\"" + Application.StartupPath + "\\X-Play.exe\" %1", command);
+            Assert.Equal("X-Play.MP3", Registry.GetValue(@"HKEY_CLASSES_ROOT\.mp3", "", null));
+            Assert.Contains("CreateRegkeys(): .mp3 --- Done", File.ReadAllText(Path.Combine("logs", "install.log")));
+        }
+
+        [Fact]
+        public void PauseTurnsOrangeAndStopAndCloseReachTheMessengerHook()
+        {
+            string dir = TestEnv.NewWorkDir();
+            FormMain main = new FormMain();
+            main.Show();
+            Priv.Set(main, "sOpenedSong", Media.Mp3(Path.Combine(dir, "a.mp3"), "Artist", "Title", "Album", 5));
+            Priv.Call(main, "PlaySong");
+            Button pause = Priv.Get<Button>(main, "buttonPause");
+            Priv.Click(main, "buttonPause_Click");
+            Assert.Equal(Color.Orange, pause.BackColor);
+            Priv.Click(main, "buttonPause_Click");
+            Assert.NotEqual(Color.Orange, pause.BackColor);
+            Priv.Click(main, "buttonStop_Click");
+            Assert.Equal(" - ", Priv.Get<Label>(main, "labelCurrPlaying").Text);
+            main.Close();
+            Assert.True(main.IsDisposed);
+            new ClassMSN().SetMessengerTrack("Artist", "Title");
+            new ClassMSN().CleanStatus();
+        }
+    }
+}
