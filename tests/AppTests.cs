@@ -108,5 +108,17 @@ namespace XPlay.Tests
             new ClassMSN().SetMessengerTrack("Artist", "Title");
             new ClassMSN().CleanStatus();
         }
+        [Fact]
+        public void AFileDroppedOnTheTopPanelPlays()
+        {
+            string dir = TestEnv.NewWorkDir();
+            using (FormMain main = new FormMain())
+            {
+                DataObject data = new DataObject(DataFormats.FileDrop, new[] { Media.Mp3(Path.Combine(dir, "d.mp3"), "Drop", "Song", "Album", 3) });
+                Priv.Call(main, "splitContainerMain_Panel1_DragDrop", main, new DragEventArgs(data, 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy));
+                Assert.Equal("Drop - Song", Priv.Get<Label>(main, "labelCurrPlaying").Text);
+                Priv.Click(main, "buttonStop_Click");
+            }
+        }
     }
 }
