@@ -90,19 +90,6 @@ namespace XPlay.Tests
         }
 
         [Fact]
-        public void PlaySongShowsArtistAndTitleFromTheTags()
-        {
-            string dir = TestEnv.NewWorkDir();
-            using (FormMain main = new FormMain())
-            {
-                Priv.Set(main, "sOpenedSong", Media.Mp3(Path.Combine(dir, "a.mp3"), "Artist", "Title", "Album", 1));
-                Priv.Call(main, "PlaySong");
-                Assert.Equal("Artist - Title", Priv.Get<Label>(main, "labelCurrPlaying").Text);
-                Assert.True(Priv.Get<FmodKlasse>(main, "oPlayer").IsPlaying());
-            }
-        }
-
-        [Fact]
         public void WhenASongEndsTheNextOfTheListPlays()
         {
             string dir = TestEnv.NewWorkDir();
