@@ -89,7 +89,7 @@ namespace XPlay.Tests
         }
 
         [Fact]
-        public void PauseTurnsOrangeAndStopAndCloseReachTheMessengerHook()
+        public void PauseTurnsOrangeAndStopAndExitReachTheMessengerHook()
         {
             string dir = TestEnv.NewWorkDir();
             FormMain main = new FormMain();
@@ -103,8 +103,9 @@ namespace XPlay.Tests
             Assert.NotEqual(Color.Orange, pause.BackColor);
             Priv.Click(main, "buttonStop_Click");
             Assert.Equal(" - ", Priv.Get<Label>(main, "labelCurrPlaying").Text);
-            main.Close();
+            Priv.Click(main, "exitToolStripMenuItem_Click");
             Assert.True(main.IsDisposed);
+            Assert.False(Priv.Get<NotifyIcon>(main, "notifyIconMain").Visible);
             new ClassMSN().SetMessengerTrack("Artist", "Title");
             new ClassMSN().CleanStatus();
         }

@@ -880,6 +880,7 @@ namespace SelbeTia
         {
             oMSN.CleanStatus();
             oLogWriter.FinishLog();
+            notifyIconMain.Visible = false;
         }
 
         private void splitContainerMain_Panel1_DragDrop(object sender, DragEventArgs e)
@@ -1021,6 +1022,7 @@ namespace SelbeTia
             try
             {
                 this.WindowState = FormWindowState.Normal;
+                this.Activate();
             }
             catch (Exception ex)
             {

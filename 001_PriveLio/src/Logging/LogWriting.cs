@@ -55,6 +55,7 @@ namespace PriveLio.Logging
                 this.WriteLog("---------Logging finished!---------");
                 this.StreamWrite.Flush();
                 this.StreamWrite.Close();
+                this.StreamWrite = null;
 
             }
         }
