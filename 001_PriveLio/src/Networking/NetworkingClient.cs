@@ -107,7 +107,7 @@ namespace PriveLio.Networking
 
             string sAuthString = sNickname + "#" + sPasswort; //Bastle den AuthString zusammen
 
-            byte[] ByteSendeArray = System.Text.Encoding.ASCII.GetBytes(sAuthString); //Konvertiere den Authstring in ein Byte-Array
+            byte[] ByteSendeArray = System.Text.Encoding.UTF8.GetBytes(sAuthString); //Konvertiere den Authstring in ein Byte-Array
             char[] chars;
             Decoder d = System.Text.Encoding.ASCII.GetDecoder();
             int chrlen, len;
@@ -116,7 +116,7 @@ namespace PriveLio.Networking
             Encrypter = new RijndaelEnhanced(sPasswort);
             Decrypter = new RijndaelEnhanced(sPasswort);
             Encryption = true;
-            if (ClientSocket.Connected)
+            if (Connected && ClientSocket.Connected)
             {//Checke Verbindung
                 WriteLog("Authentifizierung gestartet");
                 try
@@ -160,7 +160,7 @@ namespace PriveLio.Networking
                     WriteLog("Authentifizierung unterbrochen");
                 }
             }
-            return 0;
+            return -1; //keine Verbindung, Senden/Empfangen gescheitert oder keine Antwort
 
         }
 
@@ -192,7 +192,7 @@ namespace PriveLio.Networking
         public void SendMsg(string sMsg)
         {
             byte[] bMsg2;
-            bMsg2 = System.Text.Encoding.ASCII.GetBytes(ProtokolEncoder(sMsg));
+            bMsg2 = System.Text.Encoding.UTF8.GetBytes(ProtokolEncoder(sMsg));
 
             if (Connected)
             {
@@ -234,10 +234,11 @@ namespace PriveLio.Networking
                         char[] chars;
 
                         int len = ClientSocket.Client.Receive(RecvBytes);
+                        Connected = len > 0; //0 Bytes: der Server hat die Verbindung geschlossen
                         string recvString = RecvBytes.ToString();
                         chars = new char[len];
-                        d.GetChars(RecvBytes, 0, len, chars, 0);
-                        recvString = new System.String(chars);
+                        int nChars = d.GetChars(RecvBytes, 0, len, chars, 0); //Anzahl der Zeichen, mit Umlauten weniger als Bytes
+                        recvString = new System.String(chars, 0, nChars);
                         WriteLog("Empfangen von " + len.ToString() + " Bytes erfolgreich");
                         return ProtokolDecoder(recvString);
                     }
@@ -292,7 +293,7 @@ namespace PriveLio.Networking
                 decryptedstring = sEmpfangen;
             }
 
-            if (decryptedstring.Contains('[') == true && decryptedstring.Contains(']') == true)
+            if (decryptedstring.StartsWith("[") && decryptedstring.IndexOf(']') > 1)
             {//Ist der Inhalt des zu dekodierenden Strings Protokollinhalt?
 
                 int index = decryptedstring.IndexOf(']');
@@ -324,10 +325,11 @@ namespace PriveLio.Networking
         private string ProtokolEncoder(string sSenden)
         {
             string sOut;
-            if (sSenden.Contains('\n'))
-            {
+            if (sSenden.Contains('\n') || sSenden.StartsWith("["))
+            {//Zeilenumbrüche oder eine Klammer am Anfang: mit Kenner senden, damit der Empfänger den Text nicht falsch deutet
                 WriteLog("Encoding Output");
-                sOut = "[+]" + sSenden.Replace('\n', '+');
+                string sKenner = new[] { "+", "~", "|", "^" }.FirstOrDefault(k => !sSenden.Contains(k)) ?? "+"; //"+" als Kenner für den Zeilenumbruch, kommt es im Text vor, ein anderes Zeichen
+                sOut = "[" + sKenner + "]" + sSenden.Replace("\r\n", "\n").Replace("\n", sKenner);
                 string encrypedout;
                 if (Encrypter != null && Encryption)
                 {

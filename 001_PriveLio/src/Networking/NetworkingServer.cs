@@ -15,7 +15,7 @@ namespace PriveLio.Networking
         private Thread[] RecvThread = new Thread[1000];
         private string[] sRecvMessage = new string[1000];
         private string[] sNicknames = new string[1000];
-        public int iClients;
+        public int iClients; //höchste vergebene Clientnummer, freie Nummern darunter werden wieder vergeben
 
         public StreamWriter StreamWrite =
             new StreamWriter("server" + DateTime.Now.ToShortDateString() + DateTime.Now.Minute.ToString() + ".log");
@@ -94,7 +94,9 @@ namespace PriveLio.Networking
             Decoder d = System.Text.Encoding.UTF8.GetDecoder();
             while (true)
             {
-                i = iClients + 1;
+                i = 1;
+                while (i < RecvThread.Length && RecvThread[i] != null && RecvThread[i].IsAlive) //erste Nummer ohne laufenden Empfangsthread
+                    i++;
                 try
                 {
                     oClient[i] = oServer.AcceptTcpClient();//akzeptiere neue Verbindung
@@ -107,15 +109,15 @@ namespace PriveLio.Networking
                     char[] chars;
                     len = oClient[i].Client.Receive(RecvBytes);
                     chars = new char[len];
-                    d.GetChars(RecvBytes, 0, len, chars, 0);
-                    string AntwortString = new System.String(chars);
+                    len = d.GetChars(RecvBytes, 0, len, chars, 0); //Anzahl der Zeichen, mit Umlauten weniger als Bytes
+                    string AntwortString = new System.String(chars, 0, len);
                     int j;
                     j = AntwortString.IndexOf('#');
 
-                    string pw = AntwortString.Substring(j + 1);
+                    string pw = j < 0 ? null : AntwortString.Substring(j + 1); //ohne '#' kein Passwort: wird abgewiesen
                    
                     WriteLog("Client [" + i.ToString() + "] : AuthString empfangen");
-                    sNicknames[i] = AntwortString.Substring(0, j);
+                    sNicknames[i] = AntwortString.Substring(0, Math.Max(j, 0));
 
                     if (pw == sServerPW)
                     {
@@ -125,16 +127,15 @@ namespace PriveLio.Networking
                         RecvThread[i].Start(i);
 
                         WriteLog("Client Recv Thread Nummer " + i.ToString() + "wurde gestartet");
-                        iClients = i;
+                        iClients = Math.Max(iClients, i);
                     }
                     else
                     {
-                        iClients = i;
                         WriteLog("Authentifizierung fehlgeschlagen: Sende AuthKeyWord an Client [" + i.ToString() + "]");
                         oClient[i].Client.Send(System.Text.Encoding.ASCII.GetBytes("*IP")); //Senden eines unverschlüsselten Fehlerwertes nur an diesen Client, den das Client Programm als Authentifizierungsfehler interpretieren kann
                         WriteLog("AuthKeyWord an Client [" + i.ToString() + "] gesendet");
                         oClient[i].Client.Disconnect(true);
-                        iClients = i - 1;
+                        oClient[i].Close();
                     }
 
                 }
@@ -170,7 +171,6 @@ namespace PriveLio.Networking
                     catch
                     {
                         WriteLog("RecvThread kann nicht gestoppt werden: " + i.ToString());
-                        break;
                     }
 
                 }
@@ -218,9 +218,12 @@ namespace PriveLio.Networking
         /// <param name="sLoginfo">Ereignis für das geloggt werden soll</param>
         public string WriteLog(string sLoginfo)
         {
-            StreamWrite.WriteLine(DateTime.Now.ToShortDateString() + " " + DateTime.Now.ToLongTimeString() + ": " +
-                sLoginfo);
-            StreamWrite.Flush();
+            lock (StreamWrite) //Accept-, Empfangsthreads und Aufrufer schreiben gleichzeitig
+            {
+                StreamWrite.WriteLine(DateTime.Now.ToShortDateString() + " " + DateTime.Now.ToLongTimeString() + ": " +
+                    sLoginfo);
+                StreamWrite.Flush();
+            }
             return DateTime.Now.ToShortDateString() + " " + DateTime.Now.ToLongTimeString() + ": " +
                 sLoginfo;
         }
@@ -250,8 +253,8 @@ namespace PriveLio.Networking
 
                     string recvString = RecvBytes.ToString();
                     chars = new char[len];
-                    d.GetChars(RecvBytes, 0, len, chars, 0);
-                    recvString = new System.String(chars);
+                    len = d.GetChars(RecvBytes, 0, len, chars, 0); //Anzahl der Zeichen, mit Umlauten weniger als Bytes
+                    recvString = new System.String(chars, 0, len);
                     sRecvMessage[nClient] = ProtokolDecoder(recvString);//empfangenen string in das Array legen, indiziert mit dem Objekt des Asynchronenaufrufes
 
                 }
@@ -284,7 +287,7 @@ namespace PriveLio.Networking
 
             int i2 = 1;
 
-            bMsg = System.Text.Encoding.ASCII.GetBytes(ProtokolEncoder(sMsg));
+            bMsg = System.Text.Encoding.UTF8.GetBytes(ProtokolEncoder(sMsg));
 
             while (i2 <= iClients)
             {
@@ -301,6 +304,7 @@ namespace PriveLio.Networking
                 {
                     WriteLog("Senden der Nachricht fehlgeschlagen! " + i2.ToString());
                     KillClient(i2);
+                    i2++;
                 }
             }
             WriteLog("Senden abgeschlossen...");
@@ -362,7 +366,7 @@ namespace PriveLio.Networking
                 decryptedstring = sEmpfangen;
             }
 
-            if (decryptedstring.Contains('[') == true && decryptedstring.Contains(']') == true)
+            if (decryptedstring.StartsWith("[") && decryptedstring.IndexOf(']') > 1)
             {//Ist der Inhalt des zu dekodierenden Strings Protokollinhalt?
 
                 int index = decryptedstring.IndexOf(']');
@@ -399,10 +403,11 @@ namespace PriveLio.Networking
         private string ProtokolEncoder(string sSenden)
         {
             string sOut;//Outputstring (return)
-            if (sSenden.Contains('\n'))
-            {
+            if (sSenden.Contains('\n') || sSenden.StartsWith("["))
+            {//Zeilenumbrüche oder eine Klammer am Anfang: mit Kenner senden, damit der Empfänger den Text nicht falsch deutet
                 WriteLog("Encoding Output");
-                sOut = "[+]" + sSenden.Replace('\n', '+'); //Als Beispiel für den Zeilenumbruch kann hierbei das "+" genommen werden.
+                string sKenner = new[] { "+", "~", "|", "^" }.FirstOrDefault(k => !sSenden.Contains(k)) ?? "+"; //"+" als Kenner für den Zeilenumbruch, kommt es im Text vor, ein anderes Zeichen
+                sOut = "[" + sKenner + "]" + sSenden.Replace("\r\n", "\n").Replace("\n", sKenner);
                 string encrypedout;
                 if (Encrypter != null)
                 {
@@ -465,7 +470,6 @@ namespace PriveLio.Networking
                 else
                 {
                     oClient[iClientIndex].Close();
-                    iClients--;
                     return false;
 
                 }
@@ -488,7 +492,6 @@ namespace PriveLio.Networking
                 oClient[iClientIndex].Client.Close(2);//Kickt den User
                 oClient[iClientIndex].Close();
                 oClient[iClientIndex] = new System.Net.Sockets.TcpClient();
-                iClients--;
             }
             catch
             {
