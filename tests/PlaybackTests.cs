@@ -3,6 +3,7 @@ using System.Threading;
 using System.Windows.Forms;
 using PriveLio.Audio;
 using SelbeTia;
+using Un4seen.Bass;
 using Xunit;
 
 namespace XPlay.Tests
@@ -53,6 +54,62 @@ namespace XPlay.Tests
             Assert.InRange(player.GetCurrentPosition(), 0, duration - 101);
             player.Stop();
             Assert.False(player.IsPlaying());
+        }
+
+        [Fact]
+        public void FmodLoopsAsOftenAsAskedLoadedOrStreamed()
+        {
+            string file = Media.Mp3(Path.Combine(TestEnv.NewWorkDir(), "a.mp3"), "Artist", "Title", "Album", 1);
+            foreach (int mode in new[] { 2, 1 })
+            {
+                FmodKlasse player = new FmodKlasse();
+                player.SetEngineMode(mode);
+                player.InitialBass();
+                player.Play(file, 1);
+                for (int i = 0; i < 2; i++)
+                {
+                    player.SetCurrentposition(player.GetDuration() - 100);
+                    Thread.Sleep(250);
+                    Assert.Equal(i == 0, player.IsPlaying());
+                }
+            }
+        }
+
+        [Fact]
+        public void FmodLetsGoOfEachSongForTheNext()
+        {
+            string dir = TestEnv.NewWorkDir();
+            string[] files = { Media.Mp3(Path.Combine(dir, "a.mp3"), "A", "A", "A", 1), Media.Mp3(Path.Combine(dir, "b.mp3"), "B", "B", "B", 1),
+                Media.Mp3(Path.Combine(dir, "c.mp3"), "C", "C", "C", 1) };
+            FmodKlasse player = new FmodKlasse();
+            player.SetEngineMode(1);
+            player.InitialBass();
+            player.Play(files[0]);
+            player.Play(files[1]);
+            player.InitialBass();
+            player.Play(files[2]);
+            player.Stop();
+            foreach (string file in files)
+                File.Open(file, FileMode.Open, FileAccess.ReadWrite, FileShare.None).Dispose();
+        }
+
+        [Fact]
+        public void BassKeepsTheVolumeForEachSongAndChangesTheSpeed()
+        {
+            string dir = TestEnv.NewWorkDir();
+            BassKlasse player = new BassKlasse();
+            player.InitialBass();
+            player.SetLautstärke(75);
+            foreach (string name in new[] { "a.mp3", "b.mp3" })
+            {
+                player.Play(Media.Mp3(Path.Combine(dir, name), "Artist", "Title", "Album", 10));
+                float volume = 0;
+                Bass.BASS_ChannelGetAttribute(Priv.Get<int>(player, "stream"), BASSAttribute.BASS_ATTRIB_VOL, ref volume);
+                Assert.Equal(new[] { 75, 75 }, new[] { player.GetVolume(), (int)System.Math.Round(volume * 100) });
+            }
+            player.SetCurrentSpeed(4 * 44100);
+            Thread.Sleep(600);
+            Assert.InRange(player.GetCurrentPosition(), 2, 10);
         }
 
         [Fact]

@@ -23,6 +23,7 @@ namespace Un4seen.Bass
 
     public enum BASSAttribute
     {
+        BASS_ATTRIB_FREQ = 1,
         BASS_ATTRIB_VOL = 2,
         BASS_ATTRIB_MUSIC_SPEED = 0x103
     }
@@ -55,6 +56,7 @@ namespace Un4seen.Bass
             public PlaybackClock Clock;
             public int BytesPerSecond;
             public int BytesPerFrame;
+            public float Volume = 1;
         }
 
         internal static readonly Dictionary<int, Stream> Streams = new Dictionary<int, Stream>();
@@ -180,10 +182,30 @@ namespace Un4seen.Bass
             return (double)pos / oStream.BytesPerSecond;
         }
 
-        /// <summary>The silent device has a volume to take; MUSIC_SPEED is for MOD music only, not streams.</summary>
+        /// <summary>
+        /// The silent device keeps the volume; FREQ is the rate in Hz to play at (0 the file's own),
+        /// so above the file's rate it plays faster. MUSIC_SPEED is for MOD music only, not streams.
+        /// </summary>
         public static bool BASS_ChannelSetAttribute(int handle, BASSAttribute attrib, float value)
         {
-            return Streams.ContainsKey(handle) && attrib == BASSAttribute.BASS_ATTRIB_VOL;
+            Stream oStream;
+            if (!Streams.TryGetValue(handle, out oStream))
+                return false;
+            if (attrib == BASSAttribute.BASS_ATTRIB_VOL)
+                oStream.Volume = value;
+            else if (attrib == BASSAttribute.BASS_ATTRIB_FREQ)
+                oStream.Clock.Speed = value == 0 ? 1 : value * oStream.BytesPerFrame / oStream.BytesPerSecond;
+            return attrib != BASSAttribute.BASS_ATTRIB_MUSIC_SPEED;
+        }
+
+        /// <summary>Only the volume is kept to be read back.</summary>
+        public static bool BASS_ChannelGetAttribute(int handle, BASSAttribute attrib, ref float value)
+        {
+            Stream oStream;
+            if (!Streams.TryGetValue(handle, out oStream) || attrib != BASSAttribute.BASS_ATTRIB_VOL)
+                return false;
+            value = oStream.Volume;
+            return true;
         }
 
         // Whole sample frames, as BASS counts them.

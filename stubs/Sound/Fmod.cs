@@ -3,6 +3,7 @@
 // channel's time runs on SoundStub.PlaybackClock.
 
 using System;
+using System.Collections.Generic;
 using System.IO;
 using SoundStub;
 
@@ -87,13 +88,21 @@ namespace PriveLio.Audio.FMOD
             return RESULT.OK;
         }
 
-        /// <summary>A file TagLibSharp can't open gives no sound and a failing result.</summary>
+        /// <summary>
+        /// A file TagLibSharp can't open gives no sound and a failing result. A stream
+        /// (CREATESTREAM) reads from its file while it plays, so it keeps the file open until release.
+        /// </summary>
         public RESULT createSound(string name, MODE mode, ref Sound sound)
         {
             try
             {
                 using (TagLib.File oFile = TagLib.File.Create(name))
                     sound = new Sound(oFile.Properties.Duration.TotalSeconds, oFile.Properties.AudioSampleRate, mode);
+                if ((mode & MODE.CREATESTREAM) != 0)
+                {
+                    sound.oFile = new FileStream(name, FileMode.Open, FileAccess.Read, FileShare.Read);
+                    Sound.OpenStreams.Add(sound);
+                }
                 return RESULT.OK;
             }
             catch (Exception)
@@ -159,6 +168,11 @@ namespace PriveLio.Audio.FMOD
         internal readonly double Length;
         internal readonly int Frequency;
         internal MODE Mode;
+        // As in FMOD Ex a looping sound loops forever unless told otherwise.
+        internal int LoopCount = -1;
+        internal FileStream oFile;
+        // The native library holds a stream until it is released, unseen by the garbage collector.
+        internal static readonly HashSet<Sound> OpenStreams = new HashSet<Sound>();
 
         internal Sound(double dLength, int iFrequency, MODE mode)
         {
@@ -173,6 +187,13 @@ namespace PriveLio.Audio.FMOD
             return RESULT.OK;
         }
 
+        /// <summary>For channels started afterwards: 0 plays once, 1 twice, -1 loops forever.</summary>
+        public RESULT setLoopCount(int loopcount)
+        {
+            LoopCount = loopcount;
+            return RESULT.OK;
+        }
+
         public RESULT getLength(ref uint length, TIMEUNIT lengthtype)
         {
             length = (uint)(Length * 1000);
@@ -181,6 +202,9 @@ namespace PriveLio.Audio.FMOD
 
         public RESULT release()
         {
+            if (oFile != null)
+                oFile.Dispose();
+            OpenStreams.Remove(this);
             return RESULT.OK;
         }
     }
@@ -199,7 +223,7 @@ namespace PriveLio.Audio.FMOD
         {
             oSound = sound;
             oClock = new PlaybackClock(sound.Length);
-            oClock.Loop = (sound.Mode & MODE.LOOP_NORMAL) != 0;
+            oClock.Loops = (sound.Mode & MODE.LOOP_NORMAL) != 0 ? sound.LoopCount : 0;
             oClock.Play();
             oClock.Pause(paused);
             fVolume = 1f;

@@ -7,7 +7,7 @@ namespace SoundStub
 {
     /// <summary>
     /// Läuft beim Abspielen, hält bei Pause, springt mit Position, läuft mit Speed schneller und
-    /// endet an Length (oder beginnt mit Loop wieder bei 0).
+    /// endet an Length (oder beginnt, solange Loops nicht 0 ist, wieder bei 0).
     /// </summary>
     internal class PlaybackClock
     {
@@ -18,7 +18,8 @@ namespace SoundStub
         private bool bPaused;
 
         public readonly double Length;
-        public bool Loop;
+        /// <summary>How often it still starts over at the end: 0 never, -1 forever.</summary>
+        public int Loops;
 
         public PlaybackClock(double dLength)
         {
@@ -79,7 +80,7 @@ namespace SoundStub
             bPaused = false;
         }
 
-        // Moves the elapsed time into dPos, then applies the end or the loop.
+        // Moves the elapsed time into dPos, then applies the loops left or the end.
         private void Update()
         {
             dPos += oWatch.Elapsed.TotalSeconds * dSpeed;
@@ -87,13 +88,12 @@ namespace SoundStub
                 oWatch.Restart();
             else
                 oWatch.Reset();
+            if (Loops < 0 && Length > 0)
+                dPos %= Length;
+            for (; Loops > 0 && dPos >= Length && Length > 0; Loops--)
+                dPos -= Length;
             if (dPos < Length)
                 return;
-            if (Loop && Length > 0)
-            {
-                dPos %= Length;
-                return;
-            }
             dPos = Length;
             Stop();
         }

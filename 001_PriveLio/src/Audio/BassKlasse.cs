@@ -23,12 +23,12 @@ namespace PriveLio.Audio
             // handle is still zero.
             Bass.BASS_StreamFree(stream);//ggf. noch ungeschlossene Datei löschen.
             Pfad = Filename;
-            Lautstärke *= 0.01;//prozente in Float umrechnen.
             stream = Bass.BASS_StreamCreateFile(Pfad, 0, 0, BASSFlag.BASS_DEFAULT);//erstellt eine neue Datei mit Stream aus der gegebenden Datei.
             // A zero handle means the file could not be opened; tags then keep the previous
             // track's values.
             if (stream != 0)
             {
+                Bass.BASS_ChannelSetAttribute(stream, BASSAttribute.BASS_ATTRIB_VOL, (float)Lautstärke);//gespeicherte Lautstärke auf den neuen Stream.
                 Bass.BASS_ChannelPlay(stream, false);//Stream abspielen das True das ganze Lied abspielen.
                 //Die Textdaten auslesen.
                 tags = new TAG_INFO(Pfad);
@@ -47,9 +47,13 @@ namespace PriveLio.Audio
         {
             return (int)Bass.BASS_ChannelBytes2Seconds(stream, Bass.BASS_ChannelGetPosition(stream));
         }
+        /// <summary>
+        /// iSpeed is a playback rate in Hz, not a factor: for a 44100 Hz file, 88200 plays at double
+        /// speed.
+        /// </summary>
         public void SetCurrentSpeed(int iSpeed)
         {
-            Bass.BASS_ChannelSetAttribute(stream, BASSAttribute.BASS_ATTRIB_MUSIC_SPEED, iSpeed);
+            Bass.BASS_ChannelSetAttribute(stream, BASSAttribute.BASS_ATTRIB_FREQ, iSpeed);
         }
 
         /// <summary>
@@ -116,7 +120,7 @@ namespace PriveLio.Audio
         string Pfad = "";
 
         int stream;
-        double Lautstärke;
+        double Lautstärke = 1;//volle Lautstärke, bis SetLautstärke gerufen wird.
         public TAG_INFO tags;
         bool Playing;
 

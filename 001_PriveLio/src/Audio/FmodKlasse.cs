@@ -15,7 +15,7 @@ namespace PriveLio.Audio
         private bool bPlaying;
         private bool bPaused = true;
 
-        private float fVolume = 100f;
+        private float fVolume = 1f;
 
         private int iLoops;
         private int iMode = 2;
@@ -32,8 +32,8 @@ namespace PriveLio.Audio
         public int iNumchannels;
         
         /// <summary>
-        /// Init must run first: it nulls every handle and restarts the log before System_Create
-        /// fills fmSystem.
+        /// Init must run first: it releases and nulls every handle and restarts the log before
+        /// System_Create fills fmSystem.
         /// </summary>
         public void InitialBass()
         {
@@ -76,6 +76,13 @@ namespace PriveLio.Audio
             }
 
             PriveLio.Audio.FMOD.RESULT result;
+
+            // Der vorige Sound wird freigegeben und verworfen, bevor fmSound den neuen aufnimmt.
+            if (fmSound != null)
+            {
+                fmSound.release();
+                fmSound = null;
+            }
 
             // Mode 2 loads the whole file with MODE.DEFAULT; any other mode opens it as a 2D
             // hardware stream.
@@ -144,7 +151,15 @@ namespace PriveLio.Audio
 
             PriveLio.Audio.FMOD.RESULT result;
 
-            // Only the mode-2 path sets LOOP_NORMAL; the stream path sets no loop mode.
+            // Der vorige Sound wird freigegeben und verworfen, bevor fmSound den neuen aufnimmt.
+            if (fmSound != null)
+            {
+                fmSound.release();
+                fmSound = null;
+            }
+
+            // Both paths set LOOP_NORMAL and the sound's loop count before it plays: Loops 0 plays
+            // once, 1 twice, -1 loops forever.
             if (iMode == 2)
             {
                 try
@@ -160,6 +175,9 @@ namespace PriveLio.Audio
                 try
                 {
                     result = fmSound.setMode(PriveLio.Audio.FMOD.MODE.LOOP_NORMAL);
+                    ERRCHECK(result);
+
+                    result = fmSound.setLoopCount(Loops);
                     ERRCHECK(result);
                 }
                 catch (Exception ex) 
@@ -181,7 +199,10 @@ namespace PriveLio.Audio
             {
                 try
                 {
-                    result = fmSystem.createSound(sFilename, PriveLio.Audio.FMOD.MODE.HARDWARE | PriveLio.Audio.FMOD.MODE.CREATESTREAM | PriveLio.Audio.FMOD.MODE._2D, ref fmSound);
+                    result = fmSystem.createSound(sFilename, PriveLio.Audio.FMOD.MODE.HARDWARE | PriveLio.Audio.FMOD.MODE.CREATESTREAM | PriveLio.Audio.FMOD.MODE._2D | PriveLio.Audio.FMOD.MODE.LOOP_NORMAL, ref fmSound);
+                    ERRCHECK(result);
+
+                    result = fmSound.setLoopCount(Loops);
                     ERRCHECK(result);
                 }
                 catch (Exception ex) 
@@ -428,8 +449,8 @@ namespace PriveLio.Audio
                 }
             }
 
-            // If fmChannel is null, the cached flags are used; after Init bPaused is true, so the
-            // result is false.
+            // If fmChannel is null, the cached flags are used; after Init bPaused is true and after
+            // Stop bPlaying is false, so the result is false.
             if (fmChannel != null)
             {
                 try
@@ -510,7 +531,7 @@ namespace PriveLio.Audio
                 }
             }
             // fVolume holds the channel's 0..1 value after a successful read, e.g. 0.5 returns 50.
-            // Until then it keeps its start value of 100f, and the result is 10000.
+            // Until then it keeps its start value of 1f, and the result is 100.
             return (int)(fVolume * 100);
         }
 
@@ -559,6 +580,9 @@ namespace PriveLio.Audio
         #region private Methoden/ Properties
         private void Init()
         {
+            // Was ein früheres InitialBass angelegt hat, wird erst freigegeben.
+            DisposeFMOD();
+
             bPlaying = false;
             bPaused = true;
 
@@ -569,29 +593,40 @@ namespace PriveLio.Audio
             iCurrPos = 0;
             iLength = 0;
 
-            fVolume = 100f;
+            fVolume = 1f;
             // iMode is the only state that survives a reinitialisation.
             iMode = iMode;
 
             try
             {
                 oLog.FinishLog();
-                // The date in the name gives one log file per day under the relative logs folder.
+                // The date in the name gives one log file per day under the relative logs folder,
+                // with dots whatever the culture, as a slash would make the path invalid.
                 // Failures to open it are swallowed.
-                oLog.StartLog(@"logs\FMOD-Engine" + DateTime.Now.ToShortDateString() + ".log", true);
+                oLog.StartLog(@"logs\FMOD-Engine" + DateTime.Now.ToString("dd.MM.yyyy") + ".log", true);
             }
             catch (Exception ex) { }
         }
 
         /// <summary>
         /// The sound is released before the system is closed and released. Each step has its own
-        /// try, so one failure does not skip the rest.
+        /// try, so one failure does not skip the rest. The released handles are dropped, so nothing
+        /// is released twice and IsPlaying reports false; without a system there is nothing to do.
         /// </summary>
         private void DisposeFMOD()
         {
+            if (fmSystem == null)
+            {
+                return;
+            }
+
             try
             {
-                fmSound.release();
+                // Ohne geöffneten Sound (erster Start, Datei nicht lesbar) gibt es keinen freizugeben.
+                if (fmSound != null)
+                {
+                    fmSound.release();
+                }
             }
             catch (Exception ex) 
             { 
@@ -615,6 +650,11 @@ namespace PriveLio.Audio
             { 
                 oLog.WriteLog("DisposeFMOD(): " + ex.Message); 
             }
+
+            fmSound = null;
+            fmChannel = null;
+            fmSystem = null;
+            bPlaying = false;
         }
 
         /// <summary>
