@@ -94,5 +94,13 @@ namespace XPlay.Tests
             Assert.IsType<SkinnedButton>(SkinControlsProxy.SKINCONTROLSPROXY.GetSkinnedControl(typeof(Button)));
             Assert.Null(SkinControlsProxy.SKINCONTROLSPROXY.GetSkinnedControl(typeof(SkinForm)));
         }
+
+        [Fact]
+        public void RectToRectangle_EdgesBecomeWidthAndHeight()
+        {
+            Rectangle r = new Rectangle(10, 20, 30, 40);
+            Assert.Equal(r, new RECT(10, 20, 40, 60).ToRectangle());
+            Assert.Equal(r, new RECT(r).ToRectangle());
+        }
     }
 }

@@ -52,3 +52,9 @@ int DrawFrameControl(HANDLE hdc, void *rect, int type, int state)
 {
     return 0;
 }
+
+/* No device context was handed out, so none is released. */
+int ReleaseDC(HANDLE hWnd, HANDLE hdc)
+{
+    return 0;
+}

@@ -22,12 +22,13 @@ namespace PriveLio.Messenger
             public int lpData;
         }
 
-        public int VarPtr(object e)
+        /// <summary>
+        /// Pins e and returns its address; the caller frees GC once the pointer is no longer used.
+        /// </summary>
+        public int VarPtr(object e, out GCHandle GC)
         {
-            GCHandle GC = GCHandle.Alloc(e, GCHandleType.Pinned);
-            int ret = GC.AddrOfPinnedObject().ToInt32();
-            GC.Free();
-            return ret;
+            GC = GCHandle.Alloc(e, GCHandleType.Pinned);
+            return GC.AddrOfPinnedObject().ToInt32();
         }
         /// <summary>
         /// Sends the same field layout as SetMessengerTrack with every text field left empty.
@@ -36,6 +37,7 @@ namespace PriveLio.Messenger
         {
             int Hwnd = 0;
             COPYDATASTRUCT cdata;
+            GCHandle hMsg, hData;
             string MSG = "\\0Music\\01\\0";
             MSG += "";
             MSG += "\\0";
@@ -48,7 +50,7 @@ namespace PriveLio.Messenger
             MSG += "";
             MSG += "\\0\\0";
             cdata.dwData = 1351;
-            cdata.lpData = VarPtr(MSG);
+            cdata.lpData = VarPtr(MSG, out hMsg);
             // Size in bytes is two per UTF-16 character plus two for the closing null; a
             // 20-character message gives 42.
             cdata.cbData = (MSG.Length * 2) + 2;
@@ -59,15 +61,18 @@ namespace PriveLio.Messenger
                 Hwnd = FindWindowEx(0, Hwnd, "MsnMsgrUIManager", null);
                 if (Hwnd > 0)
                 {
-                    SendMessage(Hwnd, WM_COPYDATA, 0, VarPtr(cdata));
+                    SendMessage(Hwnd, WM_COPYDATA, 0, VarPtr(cdata, out hData));
+                    hData.Free();
                 }
             }
             while (Hwnd != 0);
+            hMsg.Free();
         }
         public void SetMessengerTrack(string artist, string title)
         {
             int Hwnd = 0;
             COPYDATASTRUCT cdata;
+            GCHandle hMsg, hData;
             string MSG = "\\0Music\\01\\0";
             // The placeholders are sent as literal text; nothing here fills them in.
             MSG += "{0} - {1}";
@@ -81,17 +86,19 @@ namespace PriveLio.Messenger
             MSG += "";
             MSG += "\\0\\0";
             cdata.dwData = 1351;
-            cdata.lpData = VarPtr(MSG);
+            cdata.lpData = VarPtr(MSG, out hMsg);
             cdata.cbData = (MSG.Length * 2) + 2;
             do
             {
                 Hwnd = FindWindowEx(0, Hwnd, "MsnMsgrUIManager", null);
                 if (Hwnd > 0)
                 {
-                    SendMessage(Hwnd, WM_COPYDATA, 0, VarPtr(cdata));
+                    SendMessage(Hwnd, WM_COPYDATA, 0, VarPtr(cdata, out hData));
+                    hData.Free();
                 }
             }
             while (Hwnd != 0);
+            hMsg.Free();
         }
     }
 }

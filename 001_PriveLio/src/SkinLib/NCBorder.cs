@@ -29,6 +29,9 @@ namespace PriveLio.SkinLib
             Win32Native.DrawFrameControl(hDC, ref rect,
                 (int)Win32Native.DFCTYPE.DFC_BUTTON,
                 (int)Win32Native.DFCS.DFCS_BUTTON3STATE);
+
+            // the DC from GetWindowDC has to be released again
+            Win32Native.ReleaseDC(hWnd, hDC);
         }
     }
 }

@@ -37,7 +37,7 @@ namespace PriveLio.SkinLib
 
         public Rectangle ToRectangle()
         {
-            return new Rectangle(Left, Top, Right, Bottom - 1);
+            return Rectangle.FromLTRB(Left, Top, Right, Bottom);
         }
     }
 

@@ -233,7 +233,7 @@ namespace PriveLio.SkinLib
 		[DllImport("user32.dll", EntryPoint="BeginPaint", CallingConvention=CallingConvention.Winapi)]
 		private static extern IntPtr BeginPaint(IntPtr hWnd, ref PAINTSTRUCT paintStruct);
 		[DllImport("user32.dll", EntryPoint="CallWindowProc")]
-		public static extern long CallWindowProc(long lpPrevWndFunc, IntPtr hwnd, long Msg, long wParam, long lParam);
+		public static extern IntPtr CallWindowProc(IntPtr lpPrevWndFunc, IntPtr hwnd, uint Msg, IntPtr wParam, IntPtr lParam);
 		/// <summary>
 		/// PreserveSig keeps the native return value from being turned into an exception; with a
 		/// void signature any result code is dropped.
@@ -285,7 +285,7 @@ namespace PriveLio.SkinLib
 		[DllImport("user32.dll")]
 		public static extern IntPtr GetWindowDC(IntPtr hwnd);
 		[DllImport("user32.dll")]
-		public static extern long GetWindowLong(IntPtr hWnd, int nIndex);
+		public static extern int GetWindowLong(IntPtr hWnd, int nIndex);
 		[DllImport("user32.dll")]
 		public static extern int GetWindowRect(IntPtr hWnd, ref Rectangle lpRect);
 		/// <summary>
@@ -314,15 +314,15 @@ namespace PriveLio.SkinLib
 		[DllImport("user32.dll", CharSet=CharSet.Auto, SetLastError=true)]
 		public static extern bool PostMessage(IntPtr hWnd, [MarshalAs(UnmanagedType.U4)] int Msg, IntPtr wParam, IntPtr lParam);
 		[DllImport("User32", CharSet=CharSet.Unicode)]
-		public static extern int RedrawWindow(IntPtr hWnd, Rectangle Re, long H, long Fl);
+		public static extern int RedrawWindow(IntPtr hWnd, ref RECT Re, IntPtr H, uint Fl);
 		[DllImport("user32")]
 		public static extern int ReleaseDC(IntPtr hwnd, IntPtr hdc);
 		[DllImport("user32.dll", CharSet=CharSet.Auto, SetLastError=true)]
 		public static extern int SendMessage(IntPtr hWnd, [MarshalAs(UnmanagedType.U4)] int Msg, IntPtr wParam, IntPtr lParam);
 		[DllImport("gdi32.dll")]
-		public static extern long SetBkMode(long hdc, long nBkMode);
+		public static extern int SetBkMode(IntPtr hdc, int nBkMode);
 		[DllImport("user32.dll")]
-		public static extern long SetWindowLong(IntPtr hwnd, int nIndex, long dwNewLong);
+		public static extern int SetWindowLong(IntPtr hwnd, int nIndex, int dwNewLong);
 		[DllImport("uxtheme.dll")]
 		public static extern void SetWindowTheme(IntPtr hWnd, string subAppName, string subIdList);
 		[DllImport("user32.dll")]
