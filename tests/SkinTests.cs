@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
@@ -93,6 +94,70 @@ namespace XPlay.Tests
         {
             Assert.IsType<SkinnedButton>(SkinControlsProxy.SKINCONTROLSPROXY.GetSkinnedControl(typeof(Button)));
             Assert.Null(SkinControlsProxy.SKINCONTROLSPROXY.GetSkinnedControl(typeof(SkinForm)));
+        }
+
+        [Fact]
+        public void ControlStates_AddThroughObjectReference_IsStored()
+        {
+            ArrayList states = CONTROLSTATES.SINGLETON;
+            CONTROLSTATE extra = new CONTROLSTATE("EXTRA");
+            try
+            {
+                int n = states.Add(extra);
+                Assert.True(n >= 0);
+                Assert.Same(extra, states[n]);
+            }
+            finally
+            {
+                states.Remove(extra);
+            }
+        }
+
+        [Fact]
+        public void SkinnedControl_SetRegionIsKept_UnsetColoursFallBack()
+        {
+            SkinnedButton button = new SkinnedButton();
+            using (Region region = new Region(new Rectangle(0, 0, 4, 4)))
+            {
+                button.SetRegion(region);
+                Assert.Same(region, button.Region);
+            }
+            string hovered = CONTROLSTATES.SINGLETON.HOVERED.ToString();
+            Assert.Equal(Color.Red, button.Properties.GetBackColor(hovered, Color.Red));
+            Assert.Equal(Color.Empty, button.Properties.GetForeColor(hovered));
+        }
+
+        [Fact]
+        public void InstallSkin_FormHandlersOnceWhateverTheChildCount()
+        {
+            object mouseUpKey = typeof(Control).GetField("MouseUpEvent", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            PropertyInfo events = typeof(System.ComponentModel.Component).GetProperty("Events", BindingFlags.NonPublic | BindingFlags.Instance);
+            foreach (int children in new[] { 0, 3 })
+                using (SkinForm form = new SkinForm())
+                {
+                    for (int i = 0; i < children; i++)
+                        form.Controls.Add(new Button());
+                    SkinSingleton skin = SkinSingleton.Create();
+                    skin.Form = form;
+                    skin.InstallSkin();
+                    Delegate mouseUp = ((System.ComponentModel.EventHandlerList)events.GetValue(form))[mouseUpKey];
+                    skin.UninstallSkin();
+                    Assert.Equal(1, mouseUp == null ? 0 : mouseUp.GetInvocationList().Length);
+                }
+        }
+
+        [Fact]
+        public void InstallSkin_OnPlainForm()
+        {
+            using (Form form = new Form())
+            {
+                form.Controls.Add(new Button());
+                SkinSingleton skin = SkinSingleton.Create();
+                skin.Form = form;
+                skin.InstallSkin();
+                Assert.True(skin.IsSkinActive);
+                skin.UninstallSkin();
+            }
         }
     }
 }

@@ -36,7 +36,7 @@ namespace PriveLio
 
 			public override int Add(Object value)
 			{
-				if( value.GetType() == this.GetType() )
+				if( value.GetType() == typeof( CONTROLSTATE ) )
 				{
 					return base.Add(value);
 				}

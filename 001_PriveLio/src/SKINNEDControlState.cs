@@ -34,9 +34,9 @@ namespace PriveLio
 			/// <returns></returns>
 			public Color GetBackColor( string STATE, Color color )
 			{
-				// Keys seeded by the constructor hold null, and unboxing null to Color throws.
-				// SetBackColor must run for STATE before this is called.
-				return (Color)this.slBackColor[ STATE ];
+				// Keys seeded by the constructor hold null until SetBackColor runs for STATE; while
+				// they do, the given color is returned.
+				return (this.slBackColor[ STATE ] as Color?) ?? color;
 			}
 
 			/// <summary>
@@ -66,9 +66,8 @@ namespace PriveLio
 			/// <returns></returns>
 			public Color GetForeColor( string STATE )
 			{
-				// Same rule as GetBackColor: SetForeColor must run for STATE first, or the
-				// unboxing throws.
-				return (Color)this.slForeColor[ STATE ];
+				// Like GetBackColor: until SetForeColor runs for STATE, Color.Empty is returned.
+				return (this.slForeColor[ STATE ] as Color?) ?? Color.Empty;
 			}
 
 			/// <summary>

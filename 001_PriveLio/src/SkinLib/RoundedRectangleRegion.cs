@@ -59,7 +59,10 @@ namespace PriveLio.SkinLib
                 m_Path.CloseFigure();
             }
 
-            return new Region(m_Path);
+            using (m_Path)
+            {
+                return new Region(m_Path);
+            }
 
         }
 
@@ -105,7 +108,10 @@ namespace PriveLio.SkinLib
             // CW from bottom left
 
             m_Path.CloseFigure();
-            return new System.Drawing.Region(m_Path);
+            using (m_Path)
+            {
+                return new System.Drawing.Region(m_Path);
+            }
         }
     }
 }

@@ -52,7 +52,7 @@ namespace PriveLio.SkinLib
 			string sType = type.ToString();
 			if (m_slSkinnedControl[sType] == null)
 			{
-				m_slSkinnedControl.Add(sType, skinnedControl);
+				m_slSkinnedControl[sType] = skinnedControl;
 				return true;
 			}
 			return false;

@@ -65,8 +65,8 @@ namespace PriveLio.SkinLib
             this.UseRegions = true;
             this.EnableNonClientAreaPaint = true;
             this.DrawTitleBar = true;
-            // Setting false only stores nothing and changes nothing, because the setter acts only
-            // on true.
+            // Setting false only stores the flag, because the setter turns visual styles on only
+            // for true.
             this.EnableVisualStyles = false;
             if (this.UseRegions)
             {
@@ -110,7 +110,11 @@ namespace PriveLio.SkinLib
             ctrl.BackColor = this.BackColorHovered;
             if (this.ImageHovered != null)
             {
-                ctrl.BackgroundImage = new Bitmap(this.ImageHovered, ctrl.ClientRectangle.Width, ctrl.ClientRectangle.Height);
+                Image old = ctrl.BackgroundImage;
+                ctrl.BackgroundImage = new Bitmap(this.ImageHovered, ctrl.ClientRectangle.Width, ctrl.ClientRectangle.Height) { Tag = this };
+                // Only a bitmap made here is disposed, not the skin's shared images.
+                if ((old != null) && (old.Tag == this))
+                    old.Dispose();
             }
             ctrl.Font = this.FontHovered;
         }
@@ -126,7 +130,10 @@ namespace PriveLio.SkinLib
             ctrl.Font = this.FontLeave;
             if (this.ImageLeave != null)
             {
-                ctrl.BackgroundImage = new Bitmap(this.ImageLeave, ctrl.ClientRectangle.Width, ctrl.ClientRectangle.Height);
+                Image old = ctrl.BackgroundImage;
+                ctrl.BackgroundImage = new Bitmap(this.ImageLeave, ctrl.ClientRectangle.Width, ctrl.ClientRectangle.Height) { Tag = this };
+                if ((old != null) && (old.Tag == this))
+                    old.Dispose();
             }
         }
 
@@ -184,6 +191,7 @@ namespace PriveLio.SkinLib
                 // normal paint.
                 if (control.BackgroundImage != null)
                     graphics.DrawImage(control.BackgroundImage, control.ClientRectangle);
+                graphics.Dispose();
                 if (bEnable)
                 {
                     // Enter then Leave leaves each control in its leave state while making sure
@@ -193,12 +201,6 @@ namespace PriveLio.SkinLib
                     control.MouseEnter += new EventHandler(this.ctrl_MouseEnter);
                     control.MouseLeave += new EventHandler(this.ctrl_MouseLeave);
                     control.Paint += new PaintEventHandler(this.ctrl_Paint);
-                    // The form-level handlers sit inside the per-control loop, so they are
-                    // attached once per child. Removal in the else branch follows the same
-                    // per-control pattern, so each pass takes away one attachment.
-                    this.m_frmForm.Paint += new PaintEventHandler(this.m_frmForm_Paint);
-                    this.m_frmForm.Resize += new EventHandler(this.m_frmForm_Resize);
-                    this.m_frmForm.MouseUp += new MouseEventHandler(this.m_frmForm_MouseUp);
                 }
                 else
                 {
@@ -207,14 +209,25 @@ namespace PriveLio.SkinLib
                     control.MouseEnter -= new EventHandler(this.ctrl_MouseEnter);
                     control.MouseLeave -= new EventHandler(this.ctrl_MouseLeave);
                     control.Paint -= new PaintEventHandler(this.ctrl_Paint);
-                    this.m_frmForm.Paint -= new PaintEventHandler(this.m_frmForm_Paint);
-                    this.m_frmForm.Resize -= new EventHandler(this.m_frmForm_Resize);
-                    this.m_frmForm.MouseUp -= new MouseEventHandler(this.m_frmForm_MouseUp);
                 }
                 // Update flushes any pending paint first; Invalidate then queues a full repaint
                 // with the new state.
                 control.Update();
                 control.Invalidate();
+            }
+            // The form-level handlers are attached or removed once, however many children the
+            // form has.
+            if (bEnable)
+            {
+                this.m_frmForm.Paint += new PaintEventHandler(this.m_frmForm_Paint);
+                this.m_frmForm.Resize += new EventHandler(this.m_frmForm_Resize);
+                this.m_frmForm.MouseUp += new MouseEventHandler(this.m_frmForm_MouseUp);
+            }
+            else
+            {
+                this.m_frmForm.Paint -= new PaintEventHandler(this.m_frmForm_Paint);
+                this.m_frmForm.Resize -= new EventHandler(this.m_frmForm_Resize);
+                this.m_frmForm.MouseUp -= new MouseEventHandler(this.m_frmForm_MouseUp);
             }
             return true;
         }
@@ -253,8 +266,8 @@ namespace PriveLio.SkinLib
             else
             {
                 // The form background is looked up by the form's base type, so a form derived from
-                // Form uses the wrapper registered for Form.
-                this.m_frmForm.BackgroundImage = this.m_ctrlFactory.GetObject(this.m_frmForm.GetType().BaseType).Properties.GetBackgroundImage(CONTROLSTATES.SINGLETON.ORIG.ToString());
+                // Form uses the wrapper registered for Form; any other form falls back to it too.
+                this.m_frmForm.BackgroundImage = (this.m_ctrlFactory.GetObject(this.m_frmForm.GetType().BaseType) ?? this.m_ctrlFactory.GetObject(typeof(Form))).Properties.GetBackgroundImage(CONTROLSTATES.SINGLETON.ORIG.ToString());
                 Application.AddMessageFilter(this.mobjMessageFilter);
                 this.SetSkinActive(true);
                 this.m_sysMenu = SystemMenu.FromForm(this.m_frmForm);
@@ -282,12 +295,18 @@ namespace PriveLio.SkinLib
         }
 
         /// <summary>
-        /// Rescales the current form background to the form's size after each mouse-up. If
-        /// BackgroundImage is null, the Bitmap constructor throws.
+        /// Rescales the current form background to the form's size after each mouse-up; a form
+        /// without a background image is left as it is.
         /// </summary>
         private void m_frmForm_MouseUp(object sender, MouseEventArgs e)
         {
-            this.m_frmForm.BackgroundImage = new Bitmap(this.m_frmForm.BackgroundImage, this.m_frmForm.Size);
+            Image old = this.m_frmForm.BackgroundImage;
+            if (old != null)
+            {
+                this.m_frmForm.BackgroundImage = new Bitmap(old, this.m_frmForm.Size) { Tag = this };
+                if (old.Tag == this)
+                    old.Dispose();
+            }
             this.m_frmForm.Invalidate(this.m_frmForm.ClientRectangle, false);
         }
 
@@ -342,7 +361,7 @@ namespace PriveLio.SkinLib
                     grectClient.left = (systemMetrics + num2) + num3;
                     grectClient.top = num4;
                     grectClient.right = (empty.Right - empty.Left) - Win32Native.GetSystemMetrics(0x20);
-                    grectClient.bottom = num5 + 1;
+                    grectClient.bottom = (num4 + num5) + 1;
                     RectangleF bounds = new RectangleF((float)grectClient.left, (float)grectClient.top, (float)(grectClient.right - grectClient.left), (float)(grectClient.bottom - grectClient.top));
                     Graphics graphics = Graphics.FromHdc(this.m_hDC);
                     if (this.m_imgTitlebar != null)
@@ -495,8 +514,8 @@ namespace PriveLio.SkinLib
         }
 
         /// <summary>
-        /// Visual styles can only be turned on here. The getter always reports the field's default
-        /// of false.
+        /// Visual styles can only be turned on here; setting false stores the flag but does not
+        /// turn them off again.
         /// </summary>
         public bool EnableVisualStyles
         {
@@ -506,6 +525,7 @@ namespace PriveLio.SkinLib
             }
             set
             {
+                this.m_bEnableVisualStyles = value;
                 if (value)
                 {
                     Application.EnableVisualStyles();

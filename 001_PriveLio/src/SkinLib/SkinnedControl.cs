@@ -34,7 +34,7 @@ namespace PriveLio.SkinLib
 
         virtual public void SetRegion(System.Drawing.Region region)
         {
-            region = m_Region;
+            m_Region = region;
         }
 
         virtual public Control Control
