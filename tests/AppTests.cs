@@ -121,5 +121,35 @@ namespace XPlay.Tests
                 Priv.Click(main, "buttonStop_Click");
             }
         }
+
+        [Fact]
+        public void SettingsMatchOnlyTheWholeName()
+        {
+            TestEnv.NewWorkDir();
+            File.WriteAllText("a.skin", "BackgroundImageLeave = back.png~\nImageLeave = leave.png~\nUserBackGroundColor = 128 064 000~\n");
+            PriveLio.SettingsManager skin = new PriveLio.SettingsManager("a.skin");
+            Assert.Equal("leave.png", skin.GetValue("ImageLeave"));
+            skin.SetValue("Color", "red");
+            Assert.Equal("red", skin.GetValue("Color"));
+            Assert.Equal("128 064 000", skin.GetValue("UserBackGroundColor"));
+        }
+
+        [Fact]
+        public void SavingASettingKeepsTheOthersWhenTheFileIsLockedOrLong()
+        {
+            TestEnv.NewWorkDir();
+            PriveLio.SettingsManager config = new PriveLio.SettingsManager("config.conf");
+            using (new FileStream("config.conf", FileMode.Open, FileAccess.Read, FileShare.Write))
+            {
+                config.SetValue("UserLanguage", "English");
+            }
+            Assert.Equal("128 064 000", config.GetValue("UserBackGroundColor"));
+            // A save writes 1000 lines; a RootDir line added at the end makes 1001.
+            config.SetValue("UserLanguage", "English");
+            File.AppendAllText("config.conf", "RootDir = /music~\n");
+            config.SetValue("UserOpacity", "80");
+            Assert.Equal("/music", config.GetValue("RootDir"));
+            Assert.Equal("English", config.GetValue("UserLanguage"));
+        }
     }
 }

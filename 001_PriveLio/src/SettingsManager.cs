@@ -81,7 +81,9 @@ namespace PriveLio
                         str3 = str3.Replace(".Ae.", "Ä");
                         str3 = str3.Replace(".Ue.", "Ü");
                     }
-                    if (str3.Contains(Parameter + " = "))
+                    // Only a line that starts with the name matches, not a longer name ending in
+                    // it or a value holding it.
+                    if (str3.StartsWith(Parameter + " = ", StringComparison.Ordinal))
                     {
                         try
                         {
@@ -109,8 +111,9 @@ namespace PriveLio
         }
 
         /// <summary>
-        /// Returns a fixed 1000-slot array filled from the start. Slots after the last line stay
-        /// null, and callers use the first null slot as the end marker.
+        /// Returns an array of 1000 slots filled from the start, 1000 more for each further
+        /// 1000 lines. Slots after the last line stay null, and callers use the first null slot
+        /// as the end marker.
         /// </summary>
         private string[] ReadFile()
         {
@@ -124,6 +127,10 @@ namespace PriveLio
                     this.sSettingsCurr = new string[0x3e8];
                     for (num = 0; !this.sConfigReader.EndOfStream; num++)
                     {
+                        if (num == this.sSettingsCurr.Length)
+                        {
+                            Array.Resize(ref this.sSettingsCurr, num + 0x3e8);
+                        }
                         this.sSettingsCurr[num] = this.sConfigReader.ReadLine();
                     }
                     this.sConfigReader.Close();
@@ -144,16 +151,23 @@ namespace PriveLio
         }
 
         /// <summary>
-        /// Overwrites the first line that contains the parameter name as a substring; otherwise
-        /// writes into the first empty or null slot, which appends the setting.
+        /// Overwrites the first line that starts with "Parameter = "; otherwise writes into the
+        /// first empty or null slot, which appends the setting. Writes nothing when the file
+        /// cannot be read.
         /// </summary>
         public void SetValue(string Parameter, string Value)
         {
             this.sSettingsCurr = this.ReadFile();
+            // An unread file gives a single null slot; writing that out would erase every other
+            // setting in the file.
+            if (this.sSettingsCurr.Length == 1)
+            {
+                return;
+            }
             // Both fields refer to the same array, so the edits land in the current settings too.
             this.sSettingsNew = this.sSettingsCurr;
             int index = 0;
-            while (index < 0x3e8)
+            while (index < this.sSettingsCurr.Length)
             {
                 string str = this.sSettingsCurr[index];
                 if (str == null)
@@ -163,7 +177,7 @@ namespace PriveLio
                 }
                 if (str != "")
                 {
-                    if (str.Contains(Parameter))
+                    if (str.StartsWith(Parameter + " = ", StringComparison.Ordinal))
                     {
                         this.sSettingsNew[index] = Parameter + " = " + Value + "~";
                         break;
