@@ -32,6 +32,20 @@ namespace XPlay.Tests
         }
 
         [Fact]
+        public void StartTakesColoursWithoutLeadingZeros()
+        {
+            TestEnv.NewWorkDir();
+            PriveLio.SettingsManager config = new PriveLio.SettingsManager("config.conf");
+            config.SetValue("UserBackGroundColor", "0 64 128");
+            config.SetValue("UserMenuColor", "5 5 5");
+            using (FormMain main = new FormMain())
+            {
+                Assert.Equal(Color.FromArgb(0, 64, 128), Priv.Get<ListBox>(main, "listBoxSongs").BackColor);
+                Assert.Equal(Color.FromArgb(5, 5, 5), Priv.Get<Panel>(main, "panelUnderground").BackColor);
+            }
+        }
+
+        [Fact]
         public void VisualSettingsAreWhatFormMainApplies()
         {
             TestEnv.NewWorkDir();

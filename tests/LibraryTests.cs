@@ -127,7 +127,8 @@ namespace XPlay.Tests
         public void FormMainListsArtistsAlbumsAndSongsFromTheFirstRowOn()
         {
             string dir = TestEnv.NewWorkDir();
-            Add(Song(dir, "Alpha", "Eins", "One"), Song(dir, "Alpha", "Zwei", "Two"),
+            // The blank artist (stored as "") gets no node; the rows after it are still listed.
+            Add(Song(dir, "Alpha", "Eins", "One"), Song(dir, "Alpha", "Zwei", "Two"), Song(dir, " ", "Leer", "Nirgends"),
                 Song(dir, "Beta", "Drei", "Three"), Song(dir, "Gamma", "Vier", "Four"));
             using (SqliteConnection con = new SqliteConnection("Data Source=database/CSDB.sqlite"))
             {
@@ -144,6 +145,14 @@ namespace XPlay.Tests
                 Assert.Equal(new[] { "Eins", "Zwei" }, songs.Items.Cast<string>());
                 Priv.Call(main, "treeViewInterpreten_NodeMouseClick", tree, new TreeNodeMouseClickEventArgs(tree.Nodes[0].Nodes[1], MouseButtons.Left, 1, 0, 0));
                 Assert.Equal(new[] { "Zwei" }, songs.Items.Cast<string>());
+                // Rebuilt after the settings close, the tree drops what the database lost.
+                using (SqliteConnection con = new SqliteConnection("Data Source=database/CSDB.sqlite"))
+                {
+                    con.Open();
+                    new SqliteCommand("DELETE FROM musik WHERE Interpret = 'Beta';", con).ExecuteNonQuery();
+                }
+                Priv.Call(main, "ShowArtistList");
+                Assert.Equal(new[] { "Alpha" }, tree.Nodes.Cast<TreeNode>().Select(n => n.Text));
             }
         }
 

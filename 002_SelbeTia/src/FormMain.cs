@@ -31,7 +31,7 @@ namespace SelbeTia
         public FormMain()
         {
 
-            oLogWriter.StartLog("logs\\player" + DateTime.Now.ToShortDateString() + ".log", true);
+            oLogWriter.StartLog("logs\\player" + DateTime.Now.ToString("dd.MM.yyyy") + ".log", true);
             oLogWriter.WriteLog("---------------------Starting X-Play™---------------------");
             oThreadS = new ThreadStart(this.ShowSplash);
             oThread = new Thread(oThreadS);
@@ -742,7 +742,10 @@ namespace SelbeTia
         {
             try
             {
-                openFileDialogMedia.ShowDialog();
+                if (openFileDialogMedia.ShowDialog() != DialogResult.OK)
+                {
+                    return;
+                }
                 sOpenedSong = openFileDialogMedia.FileName;
                 sOpenedSong = sOpenedSong.Replace("/", "\\");
                 oLogWriter.WriteLog("buttonOpen_Click(): " + sOpenedSong);
@@ -810,10 +813,11 @@ namespace SelbeTia
                 int Pos = oPlayer.GetCurrentPosition();
                 labelCurrTime.Text = ToTimeString(Pos, iMode);
                 // The seek bar works in whole seconds while the player reports milliseconds. For
-                // example, a duration of 245000 sets Maximum to 245.
+                // example, a duration of 245000 sets Maximum to 245; a position past it stays at
+                // Maximum.
                 this.trackBarCurrPos.Maximum = iDuration / 1000;
                 trackBarCurrPos.TickFrequency = 10;
-                this.trackBarCurrPos.Value = Pos / 1000;
+                this.trackBarCurrPos.Value = Math.Min(Pos / 1000, this.trackBarCurrPos.Maximum);
                 this.trackBarCurrPos.Update();
             }
             else
@@ -928,8 +932,7 @@ namespace SelbeTia
                 this.Opacity = fs.GetTransparency() * 0.01;
                 LoadConfig();
                 fs.Dispose();
-                // The artist tree is rebuilt after settings close, but existing nodes and the node
-                // arrays are not cleared first, so entries already present are not added twice.
+                // The artist tree is rebuilt after settings close, from the database as it is now.
                 ShowArtistList();
             }
             catch (Exception ex)
@@ -1313,6 +1316,11 @@ namespace SelbeTia
             int iArtistIndex = 0;
             int iAlbumIndex = 0;
             this.oDataTable = GetData();
+            // The tree is built anew, so songs that the settings removed (clear, rescan) leave no
+            // nodes behind.
+            this.treeViewInterpreten.Nodes.Clear();
+            Array.Clear(oNodeArtists, 0, oNodeArtists.Length);
+            Array.Clear(oNodeAlbums, 0, oNodeAlbums.Length);
             try
             {
                 // Each row is read from the cached table, and the loop stops at the first index
@@ -1341,16 +1349,14 @@ namespace SelbeTia
                     {
                         if (oResult[1].ToString() != "!active")
                         {
-                            // Album lookup is global across all artists, so an album title that is
-                            // already under one artist is not added under a second one.
-                            iAlbumIndex = CheckIfExistsAlbum(oResult[3].ToString());
-                            if (iAlbumIndex == 0)
+                            // Albums are looked up under this row's artist, so an album title that
+                            // is already under one artist is added under a second one too.
+                            iAlbumIndex = CheckIfExistsAlbum(oResult[3].ToString(), iArtistIndex);
+                            // A blank artist leaves iArtistIndex at 0, a slot that is never
+                            // filled, so its album gets no node.
+                            if (iAlbumIndex == 0 && iArtistIndex != 0)
                             {
                                 this.oNodeAlbums[i] = new TreeNode(CheckForCaseSens(oResult[3].ToString()));
-                                // If the artist was skipped as blank or inactive, iArtistIndex
-                                // stays 0 or keeps the previous row's value. Slot 0 is never
-                                // filled, which throws here and ends the whole listing through the
-                                // catch.
                                 oNodeArtists[iArtistIndex].Nodes.Add(oNodeAlbums[i]);
                             }
                         }
@@ -1464,7 +1470,7 @@ namespace SelbeTia
             return 0;
         }
 
-        private int CheckIfExistsAlbum(string sAlbum)
+        private int CheckIfExistsAlbum(string sAlbum, int iArtist)
         {
             try
             {
@@ -1472,7 +1478,7 @@ namespace SelbeTia
                 // oNodeAlbums is filled at row indexes and has gaps.
                 for (int i = 1; i < 9998; i++)
                 {
-                    if (oNodeAlbums[i] != null)
+                    if (oNodeAlbums[i] != null && oNodeAlbums[i].Parent == oNodeArtists[iArtist])
                     {
                         if (CheckForCaseSens(sAlbum).CompareTo(oNodeAlbums[i].Text) == 0)
                         {
@@ -1763,12 +1769,11 @@ namespace SelbeTia
 
             if ((sColor != "INVALID") && (sColor != ""))
             {
-                // The colour setting is three zero-padded numbers at fixed offsets, as in "128 128
-                // 128~". Shorter forms such as "0 0 0" throw, and nothing in this method catches
-                // it.
-                string R = sColor.Substring(0, 3);
-                string G = sColor.Substring(4, 3);
-                string B = sColor.Substring(8, 3);
+                // The colour setting is three numbers separated by spaces, as in "128 128 128~";
+                // shorter forms such as "0 0 0" are read the same way.
+                string R = sColor.Split(' ')[0];
+                string G = sColor.Split(' ')[1];
+                string B = sColor.Split(' ')[2];
                 TempR = Convert.ToInt16(R);
                 TempG = Convert.ToInt16(G);
                 TempB = Convert.ToInt16(B);
@@ -1781,9 +1786,9 @@ namespace SelbeTia
             }
             if ((sMenuColor != "INVALID") && (sMenuColor != ""))
             {
-                string MR = sMenuColor.Substring(0, 3);
-                string MG = sMenuColor.Substring(4, 3);
-                string MB = sMenuColor.Substring(8, 3);
+                string MR = sMenuColor.Split(' ')[0];
+                string MG = sMenuColor.Split(' ')[1];
+                string MB = sMenuColor.Split(' ')[2];
                 MenuR = Convert.ToInt16(MR);
                 MenuG = Convert.ToInt16(MG);
                 MenuB = Convert.ToInt16(MB);
