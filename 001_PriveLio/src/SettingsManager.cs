@@ -22,7 +22,7 @@ namespace PriveLio
         public SettingsManager(string ConfigFile)
         {
             // The date in the log file name follows the current culture's short date format.
-            this.oLog.StartLog("logs\\SetMan" + DateTime.Now.ToShortDateString() + ".log", true);
+            this.oLog.StartLog("logs\\SetMan" + DateTime.Now.ToString("dd.MM.yyyy") + ".log", true);
             this.oLog.WriteLog("------------------SettingsManager--------------------");
             // Mono's path mapping (MONO_IOMAP) leaves File.Exists out, so a backslash path is
             // checked with the platform's separator; otherwise an existing file is created anew.

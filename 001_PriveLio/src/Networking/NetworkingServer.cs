@@ -18,7 +18,7 @@ namespace PriveLio.Networking
         public int iClients; //höchste vergebene Clientnummer, freie Nummern darunter werden wieder vergeben
 
         public StreamWriter StreamWrite =
-            new StreamWriter("server" + DateTime.Now.ToShortDateString() + DateTime.Now.Minute.ToString() + ".log");
+            new StreamWriter("server" + DateTime.Now.ToString("dd.MM.yyyy") + DateTime.Now.Minute.ToString() + ".log");
 
 
         #region Encryption

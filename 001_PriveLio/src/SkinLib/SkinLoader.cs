@@ -40,8 +40,7 @@ namespace PriveLio.SkinLib.SkinLib
             skin.Info.Mail = oSkin.GetValue("Mail");
             skin.Info.Screenshot = oSkin.GetValue("Screenshot");
             skin.Info.Thumbnail = oSkin.GetValue("Thumbnail");
-            // GetValue matches any line that contains "key = ", so no key may end in another
-            // key: hence BackgroundLeave rather than BackgroundImageLeave beside ImageLeave.
+            // The skin file names the form's leave image BackgroundLeave.
             skin.BackgroundImageLeave = this.LoadImage(oSkin.GetValue("BackgroundLeave"));
             skin.ImageHovered = this.LoadImage(oSkin.GetValue("ImageHovered"));
             skin.ImageLeave = this.LoadImage(oSkin.GetValue("ImageLeave"));
