@@ -82,8 +82,10 @@ namespace XPlay.Tests
             {
                 Priv.Click(settings, "buttonInstall_Click");
             }
-            string command = (string)Registry.GetValue(@"HKEY_CLASSES_ROOT\X-Play.MP3\shell\open\command", "", null);
-            Assert.Equal("\"" + Application.StartupPath + "\\X-Play.exe\" %1", command);
+            // The clicked file is quoted, so a path with spaces arrives as one argument.
+            string command = "\"" + Application.StartupPath + "\\X-Play.exe\" \"%1\"";
+            Assert.Equal(command, Registry.GetValue(@"HKEY_CLASSES_ROOT\X-Play.MP3\shell\open\command", "", null));
+            Assert.Equal(command, Registry.GetValue(@"HKEY_CLASSES_ROOT\X-Play.MP3\shell\play\command", "", null));
             Assert.Equal("X-Play.MP3", Registry.GetValue(@"HKEY_CLASSES_ROOT\.mp3", "", null));
             Assert.Contains("CreateRegkeys(): .mp3 --- Done", File.ReadAllText(Path.Combine("logs", "install.log")));
         }

@@ -124,6 +124,48 @@ namespace XPlay.Tests
         }
 
         [Fact]
+        public void APathWithAnApostropheIsStoredAsItIs()
+        {
+            string song = Song(Path.Combine(TestEnv.NewWorkDir(), "Rock'n Roll"), "Band", "Bob's Lied", "Album");
+            Add(song);
+            Assert.Equal(song, Rows("database/CSDB.sqlite").Single().Split('|')[5]);
+        }
+
+        [Fact]
+        public void ARescanOfAMissingRootDirIsReportedOnItsThread()
+        {
+            string dir = TestEnv.NewWorkDir();
+            new SettingsManager("config.conf").SetValue("RootDir", Path.Combine(dir, "Fehlt"));
+            // UpdateDataBase is the rescan thread's whole body: what it throws ends the program.
+            using (FormSettings settings = new FormSettings())
+                Assert.NotEmpty(Boxes.Dismiss(() => Priv.Call(settings, "UpdateDataBase")));
+        }
+
+        [Fact]
+        public void SongsAddedWhileAFolderScanRunsAllLand()
+        {
+            string dir = TestEnv.NewWorkDir();
+            string root = Path.Combine(dir, "Musik");
+            string[] singles = Enumerable.Range(0, 30).Select(i => Song(Path.Combine(dir, "Einzeln"), "Band", "Einzeln " + i, "Album")).ToArray();
+            for (int i = 0; i < 30; i++)
+                Song(Path.Combine(root, "Ordner " + i), "Band", "Ordner " + i, "Album");
+            using (FormSettings settings = new FormSettings())
+            {
+                // A failed insert shows a box on the thread that made it; each thread closes its own.
+                System.Threading.Thread scan = new System.Threading.Thread(() => Boxes.Dismiss(() => Priv.Call(settings, "ScanFolders", root, false)));
+                Boxes.Dismiss(() =>
+                {
+                    scan.Start();
+                    foreach (string song in singles)
+                        Priv.Call(settings, "WriteSongs", (object)new[] { song });
+                    while (!scan.Join(10))
+                        Application.DoEvents();
+                });
+            }
+            Assert.Equal(60, Rows("database/CSDB.sqlite").Select(r => r.Split('|')[5]).Distinct().Count());
+        }
+
+        [Fact]
         public void FormMainListsArtistsAlbumsAndSongsFromTheFirstRowOn()
         {
             string dir = TestEnv.NewWorkDir();

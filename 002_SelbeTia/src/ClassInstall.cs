@@ -39,9 +39,10 @@ namespace SelbeTia
         {
             oLog.WriteLog("Creating Regestry Keys");
 
+            RegistryKey key = null;
             try
             {
-                RegistryKey key = Registry.ClassesRoot.CreateSubKey("X-Play.MP3");
+                key = Registry.ClassesRoot.CreateSubKey("X-Play.MP3");
 
                 // CreateRegkeys DefaultIcon
                 oLog.WriteLog("CreateRegkeys(): Creating DefaultIcon");
@@ -53,16 +54,16 @@ namespace SelbeTia
                 // CreateRegkeys shell\Open\command
                 oLog.WriteLog("CreateRegkeys(): Creating Open\\command Entry");
 
-                // The exe path is quoted so install directories with spaces still launch; %1
-                // receives the clicked file.
-                Registry.SetValue(@"HKEY_CLASSES_ROOT\X-Play.MP3\shell\open\command", "", "\"" + sInstPfad + "\\X-Play.exe\" %1");
+                // The exe path and %1 are quoted so install directories and clicked files with
+                // spaces reach X-Play as one argument each.
+                Registry.SetValue(@"HKEY_CLASSES_ROOT\X-Play.MP3\shell\open\command", "", "\"" + sInstPfad + "\\X-Play.exe\" \"%1\"");
 
                 oLog.WriteLog("CreateRegkeys(): Shell Open\\command --- Done");
 
                 // CreateRegkeys shell\play\command
                 oLog.WriteLog("CreateRegkeys(): Creating Play\\command Entry");
 
-                Registry.SetValue(@"HKEY_CLASSES_ROOT\X-Play.MP3\shell\play\command", "", "\"" + sInstPfad + "\\X-Play.exe\" %1");
+                Registry.SetValue(@"HKEY_CLASSES_ROOT\X-Play.MP3\shell\play\command", "", "\"" + sInstPfad + "\\X-Play.exe\" \"%1\"");
 
                 oLog.WriteLog("CreateRegkeys(): Shell Play\\command --- Done");
 
@@ -82,6 +83,13 @@ namespace SelbeTia
                 // Any failure, such as missing admin rights for HKEY_CLASSES_ROOT, is only logged;
                 // later keys are skipped and setup continues.
                 oLog.WriteLog("CreateRegkeys(): " + er.Message);
+            }
+            finally
+            {
+                if (key != null)
+                {
+                    key.Close();
+                }
             }
         }
 

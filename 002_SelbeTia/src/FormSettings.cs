@@ -182,9 +182,9 @@ namespace SelbeTia
         }
 
         /// <summary>
-        /// This opens the shared connection and leaves it open, so that later uses of
-        /// mySqlCommandUpdate have a live connection. If the open or the count fails, the error is
-        /// only logged and 0 is returned.
+        /// This opens the shared connection for the count and closes it again; WriteSongs and the
+        /// table view open it themselves. If the open or the count fails, the error is only logged
+        /// and 0 is returned.
         /// </summary>
         private int ReadDataBaseCount()
         {
@@ -208,6 +208,7 @@ namespace SelbeTia
             {
                 oLogWriter.WriteLog("ReadDataBaseCount(): " + e);
             }
+            mySqlConnectionUpdate.Close();
             return iCount;
         }
         #endregion
@@ -387,9 +388,9 @@ namespace SelbeTia
                     timerStatus.Start();
                     WriteSongs(sFiles);
                     timerStatus.Stop();
+                    progressBarStatus.Value = 100;
+                    MessageBox.Show("Songs erfolgreich hinzugefügt!");
                 }
-                progressBarStatus.Value = 100;
-                MessageBox.Show("Songs erfolgreich hinzugefügt!");
             }
             catch(Exception ex)
             {
@@ -402,7 +403,9 @@ namespace SelbeTia
         /// This opens the connection, inserts one row per file and closes the connection again. The
         /// loop stops at the first null entry, because GetSongsFromDir fills its 10000-slot array
         /// from the front and leaves the rest null. Empty strings are skipped. The return value is
-        /// the index where the loop stopped, not the number of rows inserted.
+        /// the index where the loop stopped, not the number of rows inserted. The scan threads and
+        /// the dialog share the connection and command, so only one caller at a time runs this,
+        /// ResetDatabase or the table view.
         /// </summary>
         private int WriteSongs(string[] sFiles)
         {
@@ -410,71 +413,74 @@ namespace SelbeTia
             int i = 0;
             string sCommand = "INSERT INTO musik (Song,Album,Interpret,Pfad) VALUES ('Test','TastA','TestI','TestP');";
 
-            try
+            lock (mySqlConnectionUpdate)
             {
-                mySqlConnectionUpdate.ConnectionString = "Data Source=database/CSDB.sqlite;Version=3;New=False;Compress=True;";
-                mySqlConnectionUpdate.Open();
-            }
-            catch (Exception e)
-            {
-                oLogWriter.WriteLog("WriteSongs(): " + e.Message);
-            }
-
-
-            try
-            {
-                for (i = 0; i < sFiles.Length; i++)
+                try
                 {
-                    if (sFiles[i] == null)
+                    mySqlConnectionUpdate.ConnectionString = "Data Source=database/CSDB.sqlite;Version=3;New=False;Compress=True;";
+                    mySqlConnectionUpdate.Open();
+                }
+                catch (Exception e)
+                {
+                    oLogWriter.WriteLog("WriteSongs(): " + e.Message);
+                }
+
+
+                try
+                {
+                    for (i = 0; i < sFiles.Length; i++)
                     {
-                        break;
-                    }
-                    if (sFiles[i] != "")
-                    {
-                        Date[0] = GetTitle(sFiles[i]);
-                        Date[1] = GetAlbum(sFiles[i]);
-                        Date[2] = GetArtist(sFiles[i]);
-                        Date[3] = sFiles[i];
-                        // Blank tags are stored as "Unknown" so that no column gets an empty name.
-                        if (Date[0] == "")
+                        if (sFiles[i] == null)
                         {
-                            Date[0] = "Unknown";
+                            break;
                         }
-                        if (Date[1] == "")
+                        if (sFiles[i] != "")
                         {
-                            Date[1] = "Unknown";
+                            Date[0] = GetTitle(sFiles[i]);
+                            Date[1] = GetAlbum(sFiles[i]);
+                            Date[2] = GetArtist(sFiles[i]);
+                            Date[3] = sFiles[i];
+                            // Blank tags are stored as "Unknown" so that no column gets an empty name.
+                            if (Date[0] == "")
+                            {
+                                Date[0] = "Unknown";
+                            }
+                            if (Date[1] == "")
+                            {
+                                Date[1] = "Unknown";
+                            }
+                            if (Date[2] == "")
+                            {
+                                Date[2] = "Unknown";
+                            }
+                            // The path slot is left as it is. Title, album and artist are then
+                            // title-cased and trimmed by CheckForCaseSens.
+                            Date = CheckForIllegalChars(Date);
+                            sCommand = "INSERT INTO musik (Song,Album,Interpret,Pfad) VALUES (@Song,@Album,@Interpret,@Pfad);";
+                            // The parameters are cleared before and after each insert, so no values
+                            // leak from one file into the next row.
+                            mySqlCommandUpdate.Parameters.Clear();
+                            AddParameter("@Song", CheckForCaseSens(Date[0]));
+                            AddParameter("@Album", CheckForCaseSens(Date[1]));
+                            AddParameter("@Interpret", CheckForCaseSens(Date[2]));
+                            AddParameter("@Pfad", Date[3]);
+                            ExecCommand(sCommand);
+                            mySqlCommandUpdate.Parameters.Clear();
                         }
-                        if (Date[2] == "")
-                        {
-                            Date[2] = "Unknown";
-                        }
-                        // The path slot is only altered if it contains an apostrophe. Title, album
-                        // and artist are then title-cased and trimmed by CheckForCaseSens.
-                        Date = CheckForIllegalChars(Date);
-                        sCommand = "INSERT INTO musik (Song,Album,Interpret,Pfad) VALUES (@Song,@Album,@Interpret,@Pfad);";
-                        // The parameters are cleared before and after each insert, so no values
-                        // leak from one file into the next row.
-                        mySqlCommandUpdate.Parameters.Clear();
-                        AddParameter("@Song", CheckForCaseSens(Date[0]));
-                        AddParameter("@Album", CheckForCaseSens(Date[1]));
-                        AddParameter("@Interpret", CheckForCaseSens(Date[2]));
-                        AddParameter("@Pfad", Date[3]);
-                        ExecCommand(sCommand);
-                        mySqlCommandUpdate.Parameters.Clear();
                     }
                 }
-            }
-            catch (Exception e)
-            {
-                oLogWriter.WriteLog("WriteSongs(): " + e.Message);
-            }
-            try
-            {
-                mySqlConnectionUpdate.Close();
-            }
-            catch (Exception e)
-            {
-                oLogWriter.WriteLog("WriteSongs(): " + e.Message);
+                catch (Exception e)
+                {
+                    oLogWriter.WriteLog("WriteSongs(): " + e.Message);
+                }
+                try
+                {
+                    mySqlConnectionUpdate.Close();
+                }
+                catch (Exception e)
+                {
+                    oLogWriter.WriteLog("WriteSongs(): " + e.Message);
+                }
             }
             return i;
         }
@@ -511,12 +517,6 @@ namespace SelbeTia
                     if (retStrings[2].Contains(check))
                     {
                         retStrings[2] = retStrings[2].Replace(check, ' ');
-                    }
-                    // Only a path that contains an apostrophe is rewritten. In that case every one
-                    // of the five characters in it is replaced by '#'.
-                    if (retStrings[3].Contains('\''))
-                    {
-                        retStrings[3] = retStrings[3].Replace(check, '#');
                     }
                 }
             }
@@ -616,8 +616,11 @@ namespace SelbeTia
         /// </summary>
         private void ResetDatabase()
         {
-            File.Copy("database\\CSDB.sqlite", "database\\CSDB.sqlite.bak", true);
-            File.Copy("database\\CSDBB.sqlite", "database\\CSDB.sqlite", true);
+            lock (mySqlConnectionUpdate)
+            {
+                File.Copy("database\\CSDB.sqlite", "database\\CSDB.sqlite.bak", true);
+                File.Copy("database\\CSDBB.sqlite", "database\\CSDB.sqlite", true);
+            }
         }
 
         /// <summary>
@@ -825,7 +828,7 @@ namespace SelbeTia
                 string sNow;
                 sNow = sR + " " + sG + " " + sB;
                 WriteMenuColor(sNow);
-                sBackColor = sNow;
+                sMenuBackColor = sNow;
                 textBoxMenuColor.BackColor = get;
 
             }
@@ -871,11 +874,14 @@ namespace SelbeTia
 
             try
             {
-                // This reuses the shared command and the connection that was opened in
-                // ReadDataBaseCount.
-                mySqlCommandUpdate.CommandText = "SELECT * from musik;";
-                SqlDataAdapter.SelectCommand = mySqlCommandUpdate;
-                SqlDataAdapter.Fill(dViewWindow);
+                // This reuses the shared command; the adapter opens the closed connection for the
+                // query and closes it again.
+                lock (mySqlConnectionUpdate)
+                {
+                    mySqlCommandUpdate.CommandText = "SELECT * from musik;";
+                    SqlDataAdapter.SelectCommand = mySqlCommandUpdate;
+                    SqlDataAdapter.Fill(dViewWindow);
+                }
                 frmView.SetTable(dViewWindow);
                 frmView.Show();
             }
@@ -945,6 +951,7 @@ namespace SelbeTia
         /// <summary>
         /// A rescan rebuilds the database from scratch. It resets to the template and then re-adds
         /// everything under RootDir. When RootDir reads "INVALID", nothing is reset or scanned.
+        /// This runs on a worker thread, so any exception from the scan is logged and shown here.
         /// </summary>
         private void UpdateDataBase()
         {
@@ -952,9 +959,17 @@ namespace SelbeTia
             sRootDir = SetMan.GetValue("RootDir");
             if (sRootDir != "INVALID")
             {
-                ResetDatabase();
-                ScanFolders(sRootDir,true);
-                toolStripProgressBarUpdate.Value = 100;
+                try
+                {
+                    ResetDatabase();
+                    ScanFolders(sRootDir,true);
+                    toolStripProgressBarUpdate.Value = 100;
+                }
+                catch (Exception e)
+                {
+                    oLogWriter.WriteLog("UpdateDataBase(): " + e.Message);
+                    MessageBox.Show(e.Message);
+                }
             }
         }
 
