@@ -43,6 +43,8 @@ namespace XPlay.Tests
                 Assert.Equal(Color.FromArgb(0, 64, 128), Priv.Get<ListBox>(main, "listBoxSongs").BackColor);
                 Assert.Equal(Color.FromArgb(5, 5, 5), Priv.Get<Panel>(main, "panelUnderground").BackColor);
             }
+            using (FormSettings settings = new FormSettings())
+                Assert.Equal(Color.FromArgb(5, 5, 5), Priv.Get<TextBox>(settings, "textBoxMenuColor").BackColor);
         }
 
         [Fact]

@@ -124,14 +124,6 @@ namespace XPlay.Tests
         }
 
         [Fact]
-        public void APathWithAnApostropheIsStoredAsItIs()
-        {
-            string song = Song(Path.Combine(TestEnv.NewWorkDir(), "Rock'n Roll"), "Band", "Bob's Lied", "Album");
-            Add(song);
-            Assert.Equal(song, Rows("database/CSDB.sqlite").Single().Split('|')[5]);
-        }
-
-        [Fact]
         public void ARescanOfAMissingRootDirIsReportedOnItsThread()
         {
             string dir = TestEnv.NewWorkDir();

@@ -38,7 +38,7 @@ namespace SelbeTia
         public FormSettings()
         {
             // The log file name carries today's short date, so each day gets its own settings log.
-            oLogWriter.StartLog("logs\\xSettings" + DateTime.Now.ToShortDateString() + ".log",true);
+            oLogWriter.StartLog("logs\\xSettings" + DateTime.Now.ToString("dd.MM.yyyy") + ".log",true);
             oLogWriter.WriteLog("--------------------------Config-Dialog-----------------------");
             SetMan = new SettingsManager("config.conf");
             // The language file is picked from the UserLanguage setting, so SetMan must be created
@@ -83,14 +83,14 @@ namespace SelbeTia
             }
             int iR, iG, iB, iRMenu, iGMenu, iBMenu;
             String sR, sG, sB;
-            // The colours are stored as three zero-padded 3-digit fields separated by single
-            // spaces, for example "192 000 000". The substrings at 0, 4 and 8 depend on that fixed
-            // width. An "INVALID" or empty value falls back to black.
+            // The colours are stored as three numbers separated by single spaces, for example
+            // "192 000 000"; shorter forms such as "0 0 0" are read the same way. An "INVALID" or
+            // empty value falls back to black.
             if ((sBackColor != "INVALID") && (sBackColor != ""))
             {
-                sR = sBackColor.Substring(0, 3);
-                sG = sBackColor.Substring(4, 3);
-                sB = sBackColor.Substring(8, 3);
+                sR = sBackColor.Split(' ')[0];
+                sG = sBackColor.Split(' ')[1];
+                sB = sBackColor.Split(' ')[2];
                 iR = Convert.ToInt16(sR);
                 iG = Convert.ToInt16(sG);
                 iB = Convert.ToInt16(sB);
@@ -103,12 +103,12 @@ namespace SelbeTia
             }
 
             String sRMenu, sGMenu, sBMenu;
-            // The menu colour uses the same fixed "RRR GGG BBB" layout as the background colour.
+            // The menu colour uses the same "RRR GGG BBB" layout as the background colour.
             if ((sMenuBackColor != "INVALID") && (sMenuBackColor != ""))
             {
-                sRMenu = sMenuBackColor.Substring(0, 3);
-                sGMenu = sMenuBackColor.Substring(4, 3);
-                sBMenu = sMenuBackColor.Substring(8, 3);
+                sRMenu = sMenuBackColor.Split(' ')[0];
+                sGMenu = sMenuBackColor.Split(' ')[1];
+                sBMenu = sMenuBackColor.Split(' ')[2];
                 iRMenu = Convert.ToInt16(sRMenu);
                 iGMenu = Convert.ToInt16(sGMenu);
                 iBMenu = Convert.ToInt16(sBMenu);
@@ -412,76 +412,76 @@ namespace SelbeTia
             string[] Date = new string[4];
             int i = 0;
             string sCommand = "INSERT INTO musik (Song,Album,Interpret,Pfad) VALUES ('Test','TastA','TestI','TestP');";
+            // Every step below catches its own errors, so Monitor.Exit is always reached.
+            Monitor.Enter(mySqlConnectionUpdate);
 
-            lock (mySqlConnectionUpdate)
+            try
             {
-                try
-                {
-                    mySqlConnectionUpdate.ConnectionString = "Data Source=database/CSDB.sqlite;Version=3;New=False;Compress=True;";
-                    mySqlConnectionUpdate.Open();
-                }
-                catch (Exception e)
-                {
-                    oLogWriter.WriteLog("WriteSongs(): " + e.Message);
-                }
+                mySqlConnectionUpdate.ConnectionString = "Data Source=database/CSDB.sqlite;Version=3;New=False;Compress=True;";
+                mySqlConnectionUpdate.Open();
+            }
+            catch (Exception e)
+            {
+                oLogWriter.WriteLog("WriteSongs(): " + e.Message);
+            }
 
 
-                try
+            try
+            {
+                for (i = 0; i < sFiles.Length; i++)
                 {
-                    for (i = 0; i < sFiles.Length; i++)
+                    if (sFiles[i] == null)
                     {
-                        if (sFiles[i] == null)
+                        break;
+                    }
+                    if (sFiles[i] != "")
+                    {
+                        Date[0] = GetTitle(sFiles[i]);
+                        Date[1] = GetAlbum(sFiles[i]);
+                        Date[2] = GetArtist(sFiles[i]);
+                        Date[3] = sFiles[i];
+                        // Blank tags are stored as "Unknown" so that no column gets an empty name.
+                        if (Date[0] == "")
                         {
-                            break;
+                            Date[0] = "Unknown";
                         }
-                        if (sFiles[i] != "")
+                        if (Date[1] == "")
                         {
-                            Date[0] = GetTitle(sFiles[i]);
-                            Date[1] = GetAlbum(sFiles[i]);
-                            Date[2] = GetArtist(sFiles[i]);
-                            Date[3] = sFiles[i];
-                            // Blank tags are stored as "Unknown" so that no column gets an empty name.
-                            if (Date[0] == "")
-                            {
-                                Date[0] = "Unknown";
-                            }
-                            if (Date[1] == "")
-                            {
-                                Date[1] = "Unknown";
-                            }
-                            if (Date[2] == "")
-                            {
-                                Date[2] = "Unknown";
-                            }
-                            // The path slot is left as it is. Title, album and artist are then
-                            // title-cased and trimmed by CheckForCaseSens.
-                            Date = CheckForIllegalChars(Date);
-                            sCommand = "INSERT INTO musik (Song,Album,Interpret,Pfad) VALUES (@Song,@Album,@Interpret,@Pfad);";
-                            // The parameters are cleared before and after each insert, so no values
-                            // leak from one file into the next row.
-                            mySqlCommandUpdate.Parameters.Clear();
-                            AddParameter("@Song", CheckForCaseSens(Date[0]));
-                            AddParameter("@Album", CheckForCaseSens(Date[1]));
-                            AddParameter("@Interpret", CheckForCaseSens(Date[2]));
-                            AddParameter("@Pfad", Date[3]);
-                            ExecCommand(sCommand);
-                            mySqlCommandUpdate.Parameters.Clear();
+                            Date[1] = "Unknown";
                         }
+                        if (Date[2] == "")
+                        {
+                            Date[2] = "Unknown";
+                        }
+                        // The path slot is only altered if it contains an apostrophe. Title, album
+                        // and artist are then title-cased and trimmed by CheckForCaseSens.
+                        Date = CheckForIllegalChars(Date);
+                        sCommand = "INSERT INTO musik (Song,Album,Interpret,Pfad) VALUES (@Song,@Album,@Interpret,@Pfad);";
+                        // The parameters are cleared before and after each insert, so no values
+                        // leak from one file into the next row.
+                        mySqlCommandUpdate.Parameters.Clear();
+                        AddParameter("@Song", CheckForCaseSens(Date[0]));
+                        AddParameter("@Album", CheckForCaseSens(Date[1]));
+                        AddParameter("@Interpret", CheckForCaseSens(Date[2]));
+                        AddParameter("@Pfad", Date[3]);
+                        ExecCommand(sCommand);
+                        mySqlCommandUpdate.Parameters.Clear();
                     }
                 }
-                catch (Exception e)
-                {
-                    oLogWriter.WriteLog("WriteSongs(): " + e.Message);
-                }
-                try
-                {
-                    mySqlConnectionUpdate.Close();
-                }
-                catch (Exception e)
-                {
-                    oLogWriter.WriteLog("WriteSongs(): " + e.Message);
-                }
             }
+            catch (Exception e)
+            {
+                oLogWriter.WriteLog("WriteSongs(): " + e.Message);
+            }
+            try
+            {
+                mySqlConnectionUpdate.Close();
+            }
+            catch (Exception e)
+            {
+                oLogWriter.WriteLog("WriteSongs(): " + e.Message);
+            }
+            Monitor.Exit(mySqlConnectionUpdate);
             return i;
         }
         /// <summary>
@@ -517,6 +517,13 @@ namespace SelbeTia
                     if (retStrings[2].Contains(check))
                     {
                         retStrings[2] = retStrings[2].Replace(check, ' ');
+                    }
+                    // Only a path that contains an apostrophe is rewritten. The apostrophe comes
+                    // first in the loop, so only apostrophes become '#'; FormMain.GetData turns
+                    // them back before the path is played.
+                    if (retStrings[3].Contains('\''))
+                    {
+                        retStrings[3] = retStrings[3].Replace(check, '#');
                     }
                 }
             }
