@@ -58,40 +58,40 @@ namespace PriveLio
         /// </summary>
         public string GetValue(string Parameter)
         {
-            string str = "";
-            int num = 0;
-            int num2 = 0;
+            string sValue = "";
+            int iValueStart = 0;
+            int iLineLength = 0;
             this.sSettingsCurr = this.ReadFile();
             // Skips the name plus " = ". Example: for "Size" (4), the value starts at 7; the line
             // "Size = 12~" (length 10) gives Substring(7, 2), which is "12".
-            num = Parameter.Length + 3;
-            foreach (string str2 in this.sSettingsCurr)
+            iValueStart = Parameter.Length + 3;
+            foreach (string sReadLine in this.sSettingsCurr)
             {
-                if (str2 != null)
+                if (sReadLine != null)
                 {
-                    string str3 = str2;
+                    string sLine = sReadLine;
                     // Dotted placeholders are turned back into umlaut characters before the name
                     // is matched.
-                    if ((((str3.Contains(".oe.") || str3.Contains(".ae.")) || str3.Contains(".ue.")) || str3.Contains(".Oe.")) || str3.Contains(".Ae.") || str3.Contains(".Ue."))
+                    if (sLine.Contains(".oe.") || sLine.Contains(".ae.") || sLine.Contains(".ue.") || sLine.Contains(".Oe.") || sLine.Contains(".Ae.") || sLine.Contains(".Ue."))
                     {
-                        str3 = str3.Replace(".oe.", "ö");
-                        str3 = str3.Replace(".ae.", "ä");
-                        str3 = str3.Replace(".ue.", "ü");
-                        str3 = str3.Replace(".Oe.", "Ö");
-                        str3 = str3.Replace(".Ae.", "Ä");
-                        str3 = str3.Replace(".Ue.", "Ü");
+                        sLine = sLine.Replace(".oe.", "ö");
+                        sLine = sLine.Replace(".ae.", "ä");
+                        sLine = sLine.Replace(".ue.", "ü");
+                        sLine = sLine.Replace(".Oe.", "Ö");
+                        sLine = sLine.Replace(".Ae.", "Ä");
+                        sLine = sLine.Replace(".Ue.", "Ü");
                     }
                     // Only a line that starts with the name matches, not a longer name ending in
                     // it or a value holding it.
-                    if (str3.StartsWith(Parameter + " = ", StringComparison.Ordinal))
+                    if (sLine.StartsWith(Parameter + " = ", StringComparison.Ordinal))
                     {
                         try
                         {
-                            this.oLog.WriteLog("GetValue(" + Parameter + "): ConfStr:" + str3);
-                            num2 = str3.Length;
-                            str = str3.Substring(num, (num2 - num) - 1);
-                            this.oLog.WriteLog("GetValue(" + Parameter + "): Value: " + str);
-                            return str;
+                            this.oLog.WriteLog("GetValue(" + Parameter + "): ConfStr:" + sLine);
+                            iLineLength = sLine.Length;
+                            sValue = sLine.Substring(iValueStart, iLineLength - iValueStart - 1);
+                            this.oLog.WriteLog("GetValue(" + Parameter + "): Value: " + sValue);
+                            return sValue;
                         }
                         catch (Exception exception)
                         {
@@ -121,21 +121,19 @@ namespace PriveLio
             {
                 try
                 {
-                    string[] strArray;
-                    int num;
+                    int iLine;
                     this.sConfigReader = new StreamReader(this.sSettingFile);
-                    this.sSettingsCurr = new string[0x3e8];
-                    for (num = 0; !this.sConfigReader.EndOfStream; num++)
+                    this.sSettingsCurr = new string[1000];
+                    for (iLine = 0; !this.sConfigReader.EndOfStream; iLine++)
                     {
-                        if (num == this.sSettingsCurr.Length)
+                        if (iLine == this.sSettingsCurr.Length)
                         {
-                            Array.Resize(ref this.sSettingsCurr, num + 0x3e8);
+                            Array.Resize(ref this.sSettingsCurr, iLine + 1000);
                         }
-                        this.sSettingsCurr[num] = this.sConfigReader.ReadLine();
+                        this.sSettingsCurr[iLine] = this.sConfigReader.ReadLine();
                     }
                     this.sConfigReader.Close();
-                    strArray = this.sSettingsCurr;
-                    return strArray;
+                    return this.sSettingsCurr;
                 }
                 catch (Exception exception)
                 {
@@ -169,15 +167,15 @@ namespace PriveLio
             int index = 0;
             while (index < this.sSettingsCurr.Length)
             {
-                string str = this.sSettingsCurr[index];
-                if (str == null)
+                string sLine = this.sSettingsCurr[index];
+                if (sLine == null)
                 {
                     this.sSettingsNew[index] = Parameter + " = " + Value + "~";
                     break;
                 }
-                if (str != "")
+                if (sLine != "")
                 {
-                    if (str.StartsWith(Parameter + " = ", StringComparison.Ordinal))
+                    if (sLine.StartsWith(Parameter + " = ", StringComparison.Ordinal))
                     {
                         this.sSettingsNew[index] = Parameter + " = " + Value + "~";
                         break;
@@ -199,11 +197,11 @@ namespace PriveLio
             {
                 // The whole file is rewritten, and null slots are written as empty lines.
                 this.sConfigWriter = new StreamWriter(this.sSettingFile);
-                foreach (string str in this.sSettingsNew)
+                foreach (string sLine in this.sSettingsNew)
                 {
                     try
                     {
-                        this.sConfigWriter.WriteLine(str);
+                        this.sConfigWriter.WriteLine(sLine);
                     }
                     catch (Exception exception)
                     {
