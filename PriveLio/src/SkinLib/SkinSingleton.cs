@@ -38,14 +38,14 @@ namespace PriveLio.SkinLib
         private System.Drawing.Image m_imgOrig;
         private System.Drawing.Image m_imgTitlebar;
         private SystemMenu m_sysMenu;
-        private Color m_bBackColorDeact = Color.Empty;
-        private Color m_bBackColorHovered = Color.Empty;
-        private Color m_bBackColorLeave = Color.Empty;
-        private Color m_bBackColorOrig = Color.Empty;
-        private Color m_bForeColorDeact = Color.Empty;
-        private Color m_bForeColorHovered = Color.Empty;
-        private Color m_bForeColorLeave = Color.Empty;
-        private Color m_bForeColorOrig = Color.Empty;
+        private Color m_clrBackColorDeact = Color.Empty;
+        private Color m_clrBackColorHovered = Color.Empty;
+        private Color m_clrBackColorLeave = Color.Empty;
+        private Color m_clrBackColorOrig = Color.Empty;
+        private Color m_clrForeColorDeact = Color.Empty;
+        private Color m_clrForeColorHovered = Color.Empty;
+        private Color m_clrForeColorLeave = Color.Empty;
+        private Color m_clrForeColorOrig = Color.Empty;
         private ControlFactory m_ctrlFactory = new ControlFactory();
         private IntPtr m_hDC = IntPtr.Zero;
         private SkinInfo m_SkinInfo = new SkinInfo();
@@ -144,31 +144,31 @@ namespace PriveLio.SkinLib
         /// </summary>
         public bool DrawControls(IntPtr hWnd)
         {
-            int num = 0;
-            SkinnedControl zctrl = null;
+            int iUnskinned = 0;
+            SkinnedControl skinnedControl = null;
             if (this.m_frmForm != null)
             {
-                foreach (Control control3 in this.m_frmForm.Controls)
+                foreach (Control control in this.m_frmForm.Controls)
                 {
-                    zctrl = this.m_ctrlFactory.GetObject(control3.GetType());
-                    if (zctrl != null)
+                    skinnedControl = this.m_ctrlFactory.GetObject(control.GetType());
+                    if (skinnedControl != null)
                     {
-                        zctrl.Control = control3;
+                        skinnedControl.Control = control;
                         // Reading Handle forces the control's window to be created if it does not
                         // exist yet.
-                        if (control3.Handle == hWnd)
+                        if (control.Handle == hWnd)
                         {
-                            zctrl.Draw();
+                            skinnedControl.Draw();
                         }
                     }
                     else
                     {
-                        num++;
+                        iUnskinned++;
                     }
                 }
-                zctrl = this.m_ctrlFactory.GetObject(this.m_frmForm.GetType());
+                skinnedControl = this.m_ctrlFactory.GetObject(this.m_frmForm.GetType());
             }
-            return (num <= 0);
+            return (iUnskinned <= 0);
         }
 
         /// <summary>
@@ -248,7 +248,7 @@ namespace PriveLio.SkinLib
             {
                 // The region is computed from the current client size, so after a resize it has to
                 // be rebuilt, which UpdateControls does.
-                control.Region = region.GetRoundedRect(new RectangleF((float)control.ClientRectangle.Left, (float)control.ClientRectangle.Top, (float)control.ClientRectangle.Width, (float)control.ClientRectangle.Height), 5);
+                control.Region = region.GetRoundedRect(new RectangleF(control.ClientRectangle.Left, control.ClientRectangle.Top, control.ClientRectangle.Width, control.ClientRectangle.Height), 5);
             }
             return true;
         }
@@ -290,8 +290,8 @@ namespace PriveLio.SkinLib
 
         public bool LoadSkin(string sName)
         {
-            SkinLoader loader1 = new SkinLoader(sName);
-            return loader1.Load(sName);
+            SkinLoader loader = new SkinLoader(sName);
+            return loader.Load(sName);
         }
 
         /// <summary>
@@ -330,7 +330,7 @@ namespace PriveLio.SkinLib
             if (dwCtrlStyle != this.m_dwCtrlStyle)
             {
                 ctrl.Invalidate();
-                Win32Native.SendMessage(ctrl.Handle, 0xf, IntPtr.Zero, IntPtr.Zero);
+                Win32Native.SendMessage(ctrl.Handle, (int)Win32Native.WinAPI_WM.WM_PAINT, IntPtr.Zero, IntPtr.Zero);
             }
             return true;
         }
@@ -344,25 +344,25 @@ namespace PriveLio.SkinLib
         {
             if (this.DrawTitleBar && (this.m_frmForm != null))
             {
-                Rectangle empty = Rectangle.Empty;
+                Rectangle rcWindow = Rectangle.Empty;
                 if (this.m_imgTitlebar != null)
                 {
                     this.m_hDC = Win32Native.GetWindowDC(this.m_frmForm.Handle);
-                    Win32Native.GetWindowRectFixed(this.m_frmForm.Handle, ref empty);
+                    Win32Native.GetWindowRectFixed(this.m_frmForm.Handle, ref rcWindow);
                     Win32Native.GUIRECT grectClient = new Win32Native.GUIRECT();
-                    int systemMetrics = Win32Native.GetSystemMetrics(30);
-                    int num2 = Win32Native.GetSystemMetrics(5);
-                    int num3 = Win32Native.GetSystemMetrics(0x20);
-                    int num4 = Win32Native.GetSystemMetrics(0x21);
-                    int num5 = Win32Native.GetSystemMetrics(0x1f);
+                    int iCxSize = Win32Native.GetSystemMetrics(Win32Native.SM_CXSIZE);
+                    int iCxBorder = Win32Native.GetSystemMetrics(Win32Native.SM_CXBORDER);
+                    int iCxFrame = Win32Native.GetSystemMetrics(Win32Native.SM_CXFRAME);
+                    int iCyFrame = Win32Native.GetSystemMetrics(Win32Native.SM_CYFRAME);
+                    int iCySize = Win32Native.GetSystemMetrics(Win32Native.SM_CYSIZE);
                     // The strip's left edge and top come from the sum of system metrics, and its
                     // right edge is the window width minus one of them. All values are relative to
                     // the window DC, not the screen.
-                    grectClient.left = (systemMetrics + num2) + num3;
-                    grectClient.top = num4;
-                    grectClient.right = (empty.Right - empty.Left) - Win32Native.GetSystemMetrics(0x20);
-                    grectClient.bottom = (num4 + num5) + 1;
-                    RectangleF bounds = new RectangleF((float)grectClient.left, (float)grectClient.top, (float)(grectClient.right - grectClient.left), (float)(grectClient.bottom - grectClient.top));
+                    grectClient.left = iCxSize + iCxBorder + iCxFrame;
+                    grectClient.top = iCyFrame;
+                    grectClient.right = (rcWindow.Right - rcWindow.Left) - Win32Native.GetSystemMetrics(Win32Native.SM_CXFRAME);
+                    grectClient.bottom = iCyFrame + iCySize + 1;
+                    RectangleF bounds = new RectangleF(grectClient.left, grectClient.top, grectClient.right - grectClient.left, grectClient.bottom - grectClient.top);
                     Graphics graphics = Graphics.FromHdc(this.m_hDC);
                     if (this.m_imgTitlebar != null)
                     {
@@ -388,9 +388,9 @@ namespace PriveLio.SkinLib
 
         public void Test()
         {
-            SkinnedControl zctrl = new SkinnedTextBox();
+            SkinnedControl skinnedControl = new SkinnedTextBox();
             Image image = null;
-            zctrl.Properties.SetBackgroundImage(CONTROLSTATES.SINGLETON.HOVERED.ToString(), image);
+            skinnedControl.Properties.SetBackgroundImage(CONTROLSTATES.SINGLETON.HOVERED.ToString(), image);
         }
 
         /// <summary>
@@ -413,11 +413,11 @@ namespace PriveLio.SkinLib
         {
             get
             {
-                return this.m_bBackColorHovered;
+                return this.m_clrBackColorHovered;
             }
             set
             {
-                this.m_bBackColorHovered = value;
+                this.m_clrBackColorHovered = value;
             }
         }
 
@@ -425,11 +425,11 @@ namespace PriveLio.SkinLib
         {
             get
             {
-                return this.m_bBackColorLeave;
+                return this.m_clrBackColorLeave;
             }
             set
             {
-                this.m_bBackColorLeave = value;
+                this.m_clrBackColorLeave = value;
             }
         }
 
@@ -585,11 +585,11 @@ namespace PriveLio.SkinLib
         {
             get
             {
-                return this.m_bForeColorHovered;
+                return this.m_clrForeColorHovered;
             }
             set
             {
-                this.m_bForeColorHovered = value;
+                this.m_clrForeColorHovered = value;
             }
         }
 
@@ -597,11 +597,11 @@ namespace PriveLio.SkinLib
         {
             get
             {
-                return this.m_bForeColorLeave;
+                return this.m_clrForeColorLeave;
             }
             set
             {
-                this.m_bForeColorLeave = value;
+                this.m_clrForeColorLeave = value;
             }
         }
 

@@ -255,7 +255,7 @@ namespace PriveLio.SkinLib
 		[DllImport("user32.dll")]
 		public static extern void DisableProcessWindowsGhosting();
 		[DllImport("user32")]
-		public static extern int DrawFrameControl(IntPtr hdc, ref System.Drawing.Rectangle lpRect, int un1, int un2);
+		public static extern int DrawFrameControl(IntPtr hdc, ref System.Drawing.Rectangle lpRect, int uType, int uState);
 		[DllImport("user32", EntryPoint="DrawText")]
 		public static extern int DrawTextA(IntPtr hdc, string lpStr, int nCount, ref System.Drawing.Rectangle lpRect, int wFormat);
 		[DllImport("uxtheme.dll", CallingConvention=CallingConvention.Winapi), PreserveSig]
@@ -279,7 +279,7 @@ namespace PriveLio.SkinLib
 		[DllImport("user32.dll")]
 		public static extern IntPtr GetSystemMenu(IntPtr hWnd, int bRevert);
 		[DllImport("user32.dll")]
-		public static extern int GetSystemMetrics(int abc);
+		public static extern int GetSystemMetrics(int nIndex);
 		[DllImport("user32.dll")]
 		public static extern IntPtr GetWindow(IntPtr hWnd, int uCmd);
 		[DllImport("user32.dll")]
