@@ -273,11 +273,11 @@ namespace PriveLio.Audio
             {
                 try
                 {
-                    PriveLio.Audio.FMOD.RESULT resultInvalid = fmChannel.getPosition(ref iCurrPos, PriveLio.Audio.FMOD.TIMEUNIT.MS);
+                    PriveLio.Audio.FMOD.RESULT result = fmChannel.getPosition(ref iCurrPos, PriveLio.Audio.FMOD.TIMEUNIT.MS);
 
                     // ERR_INVALID_HANDLE and ERR_CHANNEL_STOLEN are skipped without logging. The
                     // method then returns the last cached position, which is 0 after Init.
-                    switch (resultInvalid)
+                    switch (result)
                     {
                         case PriveLio.Audio.FMOD.RESULT.OK:
                             break;
@@ -285,9 +285,9 @@ namespace PriveLio.Audio
                             break;
                         default:
 
-                            if (resultInvalid != PriveLio.Audio.FMOD.RESULT.ERR_CHANNEL_STOLEN)
+                            if (result != PriveLio.Audio.FMOD.RESULT.ERR_CHANNEL_STOLEN)
                             {
-                                ERRCHECK(resultInvalid);
+                                ERRCHECK(result);
                             }
                             break;
                     }
@@ -324,7 +324,7 @@ namespace PriveLio.Audio
 
         public int GetDuration()
         {
-            PriveLio.Audio.FMOD.RESULT resultInvalid;
+            PriveLio.Audio.FMOD.RESULT result;
 
             PriveLio.Audio.FMOD.Sound sound = null;
             
@@ -337,9 +337,9 @@ namespace PriveLio.Audio
                     fmChannel.getCurrentSound(ref sound);
                     if (sound != null)
                     {
-                        resultInvalid = sound.getLength(ref iLength, PriveLio.Audio.FMOD.TIMEUNIT.MS);
+                        result = sound.getLength(ref iLength, PriveLio.Audio.FMOD.TIMEUNIT.MS);
                         
-                        switch (resultInvalid)
+                        switch (result)
                         {
                             case PriveLio.Audio.FMOD.RESULT.OK:
                                 break;
@@ -347,9 +347,9 @@ namespace PriveLio.Audio
                                 break;
                             default:
 
-                                if (resultInvalid != PriveLio.Audio.FMOD.RESULT.ERR_CHANNEL_STOLEN)
+                                if (result != PriveLio.Audio.FMOD.RESULT.ERR_CHANNEL_STOLEN)
                                 {
-                                    ERRCHECK(resultInvalid);
+                                    ERRCHECK(result);
                                 }
                                 break;
                         }
@@ -419,15 +419,15 @@ namespace PriveLio.Audio
         /// </returns>
         public bool IsPlaying()
         {
-            PriveLio.Audio.FMOD.RESULT resultInvalid;
+            PriveLio.Audio.FMOD.RESULT result;
             
             if (fmChannel != null)
             {
                 try
                 {
-                    resultInvalid = fmChannel.isPlaying(ref bPlaying);
+                    result = fmChannel.isPlaying(ref bPlaying);
 
-                    switch (resultInvalid)
+                    switch (result)
                     {
                         case PriveLio.Audio.FMOD.RESULT.OK:
                             break;
@@ -435,9 +435,9 @@ namespace PriveLio.Audio
                             break;
                         default:
 
-                            if (resultInvalid != PriveLio.Audio.FMOD.RESULT.ERR_CHANNEL_STOLEN)
+                            if (result != PriveLio.Audio.FMOD.RESULT.ERR_CHANNEL_STOLEN)
                             {
-                                ERRCHECK(resultInvalid);
+                                ERRCHECK(result);
                             }
                             break;
                     }
@@ -455,8 +455,8 @@ namespace PriveLio.Audio
             {
                 try
                 {
-                    resultInvalid = fmChannel.getPaused(ref bPaused);
-                    switch (resultInvalid)
+                    result = fmChannel.getPaused(ref bPaused);
+                    switch (result)
                     {
                         case PriveLio.Audio.FMOD.RESULT.OK:
                             break;
@@ -464,9 +464,9 @@ namespace PriveLio.Audio
                             break;
                         default:
 
-                            if (resultInvalid != PriveLio.Audio.FMOD.RESULT.ERR_CHANNEL_STOLEN)
+                            if (result != PriveLio.Audio.FMOD.RESULT.ERR_CHANNEL_STOLEN)
                             {
-                                ERRCHECK(resultInvalid);
+                                ERRCHECK(result);
                             }
 
                             break;
@@ -542,11 +542,8 @@ namespace PriveLio.Audio
         /// </summary>
         public float[] GetOszilloskope(int iMode, int iSpecSize, int iWaveSize)
         {
-            int iLength = iSpecSize;
-            int iQuality = iWaveSize;
-
-            float[] fSpec = new float[iLength];
-            float[] fWave = new float[iQuality];
+            float[] fSpec = new float[iSpecSize];
+            float[] fWave = new float[iWaveSize];
 
             // Channel offset 0 is passed to getSpectrum and getWaveData.
             int iChannels = 0;
@@ -560,7 +557,7 @@ namespace PriveLio.Audio
                 // Only the public iNumchannels keeps its result; the other outputs land in locals
                 // that are not used afterwards.
                 fmSystem.getSoftwareFormat(ref myrate, ref myformat, ref iNumchannels, ref myrate, ref myresampler, ref myrate);
-                fmSystem.getSpectrum(fSpec, iLength, iChannels, PriveLio.Audio.FMOD.DSP_FFT_WINDOW.TRIANGLE);
+                fmSystem.getSpectrum(fSpec, iSpecSize, iChannels, PriveLio.Audio.FMOD.DSP_FFT_WINDOW.TRIANGLE);
 
                 return fSpec;
             }
@@ -571,7 +568,7 @@ namespace PriveLio.Audio
                 PriveLio.Audio.FMOD.DSP_RESAMPLER myresampler = PriveLio.Audio.FMOD.DSP_RESAMPLER.LINEAR;
 
                 fmSystem.getSoftwareFormat(ref myrate, ref myformat, ref iNumchannels, ref myrate, ref myresampler, ref myrate);
-                fmSystem.getWaveData(fWave, iQuality, iChannels);
+                fmSystem.getWaveData(fWave, iWaveSize, iChannels);
 
                 return fWave;
             }
@@ -595,7 +592,6 @@ namespace PriveLio.Audio
 
             fVolume = 1f;
             // iMode is the only state that survives a reinitialisation.
-            iMode = iMode;
 
             try
             {
