@@ -163,7 +163,7 @@ namespace XPlay.Tests
                 Priv.Click(main, "listBoxSongs_DoubleClick");
                 Assert.Equal("Band - Eins", Priv.Get<Label>(main, "labelCurrPlaying").Text);
                 Thread.Sleep(400);
-                Priv.Click(main, "timer100msUpdateTime_Tick");
+                Priv.Click(main, "timer1000msUpdateTime_Tick");
                 Assert.Equal("Band - Zwei", Priv.Get<Label>(main, "labelCurrPlaying").Text);
                 Assert.True(Priv.Get<FmodKlasse>(main, "oPlayer").IsPlaying());
             }

@@ -181,7 +181,7 @@ namespace SelbeTia
             // timer1000msUpdateTime
             // 
             this.timer1000msUpdateTime.Interval = 1000;
-            this.timer1000msUpdateTime.Tick += new System.EventHandler(this.timer100msUpdateTime_Tick);
+            this.timer1000msUpdateTime.Tick += new System.EventHandler(this.timer1000msUpdateTime_Tick);
             // 
             // panelUnderground
             // 
@@ -570,7 +570,7 @@ namespace SelbeTia
             this.previousToolStripMenuItem.Name = "previousToolStripMenuItem";
             this.previousToolStripMenuItem.Size = new System.Drawing.Size(152, 22);
             this.previousToolStripMenuItem.Text = "Previos";
-            this.previousToolStripMenuItem.Click += new System.EventHandler(this.previosToolStripMenuItem_Click);
+            this.previousToolStripMenuItem.Click += new System.EventHandler(this.previousToolStripMenuItem_Click);
             // 
             // toolStripSeparator3
             // 
@@ -803,7 +803,7 @@ namespace SelbeTia
 #endregion Button Events
 
 #region TimerEvents
-        private void timer100msUpdateTime_Tick(object sender, EventArgs e)
+        private void timer1000msUpdateTime_Tick(object sender, EventArgs e)
         {
             // Once playback ends, this tick moves on to the next list entry, which is how the list
             // plays straight through. With an empty list the timer stops instead.
@@ -994,7 +994,7 @@ namespace SelbeTia
             PlayNextSong();
         }
 
-        private void previosToolStripMenuItem_Click(object sender, EventArgs e)
+        private void previousToolStripMenuItem_Click(object sender, EventArgs e)
         {
             PlayPreviousSong();
         }
