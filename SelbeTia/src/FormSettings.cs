@@ -219,25 +219,19 @@ namespace SelbeTia
         /// </summary>
         public string ReadColor()
         {
-                string sErgebnis;
-                sErgebnis = SetMan.GetValue("UserBackGroundColor");
-                return sErgebnis;
+                return SetMan.GetValue("UserBackGroundColor");
         }
 
         public string ReadMenuColor()
         {
-            string sErgebnis;
-            sErgebnis = SetMan.GetValue("UserMenuColor");
-            return sErgebnis;
+            return SetMan.GetValue("UserMenuColor");
         }
 
         public int ReadEngineMode()
         {
-            int iErgebnis;
             try
             {
-                iErgebnis = Convert.ToInt32(SetMan.GetValue("EngineMode"));
-                return iErgebnis;
+                return Convert.ToInt32(SetMan.GetValue("EngineMode"));
             }
             catch
             {
@@ -248,11 +242,9 @@ namespace SelbeTia
 
         public int ReadOpacity()
         {
-            int iErgebnis;
             try
             {
-                iErgebnis = Convert.ToInt32(SetMan.GetValue("UserOpacity"));
-                return iErgebnis;
+                return Convert.ToInt32(SetMan.GetValue("UserOpacity"));
             }
             catch
             {
@@ -409,7 +401,7 @@ namespace SelbeTia
         /// </summary>
         private int WriteSongs(string[] sFiles)
         {
-            string[] Date = new string[4];
+            string[] sSongData = new string[4];
             int i = 0;
             string sCommand = "INSERT INTO musik (Song,Album,Interpret,Pfad) VALUES ('Test','TastA','TestI','TestP');";
             // Every step below catches its own errors, so Monitor.Exit is always reached.
@@ -436,34 +428,34 @@ namespace SelbeTia
                     }
                     if (sFiles[i] != "")
                     {
-                        Date[0] = GetTitle(sFiles[i]);
-                        Date[1] = GetAlbum(sFiles[i]);
-                        Date[2] = GetArtist(sFiles[i]);
-                        Date[3] = sFiles[i];
+                        sSongData[0] = GetTitle(sFiles[i]);
+                        sSongData[1] = GetAlbum(sFiles[i]);
+                        sSongData[2] = GetArtist(sFiles[i]);
+                        sSongData[3] = sFiles[i];
                         // Blank tags are stored as "Unknown" so that no column gets an empty name.
-                        if (Date[0] == "")
+                        if (sSongData[0] == "")
                         {
-                            Date[0] = "Unknown";
+                            sSongData[0] = "Unknown";
                         }
-                        if (Date[1] == "")
+                        if (sSongData[1] == "")
                         {
-                            Date[1] = "Unknown";
+                            sSongData[1] = "Unknown";
                         }
-                        if (Date[2] == "")
+                        if (sSongData[2] == "")
                         {
-                            Date[2] = "Unknown";
+                            sSongData[2] = "Unknown";
                         }
                         // The path slot is only altered if it contains an apostrophe. Title, album
                         // and artist are then title-cased and trimmed by CheckForCaseSens.
-                        Date = CheckForIllegalChars(Date);
+                        sSongData = CheckForIllegalChars(sSongData);
                         sCommand = "INSERT INTO musik (Song,Album,Interpret,Pfad) VALUES (@Song,@Album,@Interpret,@Pfad);";
                         // The parameters are cleared before and after each insert, so no values
                         // leak from one file into the next row.
                         mySqlCommandUpdate.Parameters.Clear();
-                        AddParameter("@Song", CheckForCaseSens(Date[0]));
-                        AddParameter("@Album", CheckForCaseSens(Date[1]));
-                        AddParameter("@Interpret", CheckForCaseSens(Date[2]));
-                        AddParameter("@Pfad", Date[3]);
+                        AddParameter("@Song", CheckForCaseSens(sSongData[0]));
+                        AddParameter("@Album", CheckForCaseSens(sSongData[1]));
+                        AddParameter("@Interpret", CheckForCaseSens(sSongData[2]));
+                        AddParameter("@Pfad", sSongData[3]);
                         ExecCommand(sCommand);
                         mySqlCommandUpdate.Parameters.Clear();
                     }
@@ -561,11 +553,10 @@ namespace SelbeTia
             {
                 colorDialogBackground.ShowDialog();
                 string sR, sG, sB;
-                Color get = new Color();
-                get = colorDialogBackground.Color;
-                sR = get.R.ToString();
-                sG = get.G.ToString();
-                sB = get.B.ToString();
+                Color oColor = colorDialogBackground.Color;
+                sR = oColor.R.ToString();
+                sG = oColor.G.ToString();
+                sB = oColor.B.ToString();
                 // Each channel is padded to three digits, so 5 becomes "005" and 42 becomes "042".
                 // Colour (5, 42, 255) is then stored as "005 042 255", which is the fixed layout
                 // the constructor parses.
@@ -597,7 +588,7 @@ namespace SelbeTia
                 sNow = sR + " " + sG + " " + sB;
                 WriteColor(sNow);
                 sBackColor = sNow;
-                textBoxColor.BackColor = get;
+                textBoxColor.BackColor = oColor;
                 
             }
             catch (Exception ex)
@@ -715,7 +706,7 @@ namespace SelbeTia
         private string CheckForCaseSens(string sToCheck)
         {
             string sRetString = "";
-            string sSecretString = "";
+            string sNormalized = "";
             char[] charsToTrim = new char[1];
             try
             {
@@ -730,8 +721,8 @@ namespace SelbeTia
             try
             {
                 charsToTrim[0] = ' ';
-                sSecretString = sRetString.Normalize();
-                sRetString = sSecretString.Trim(charsToTrim);
+                sNormalized = sRetString.Normalize();
+                sRetString = sNormalized.Trim(charsToTrim);
             }
             catch (Exception e)
             {
@@ -803,11 +794,10 @@ namespace SelbeTia
                 // dialog opens on whichever colour was picked last.
                 colorDialogBackground.ShowDialog();
                 string sR, sG, sB;
-                Color get = new Color();
-                get = colorDialogBackground.Color;
-                sR = get.R.ToString();
-                sG = get.G.ToString();
-                sB = get.B.ToString();
+                Color oColor = colorDialogBackground.Color;
+                sR = oColor.R.ToString();
+                sG = oColor.G.ToString();
+                sB = oColor.B.ToString();
                 if (sR.Length == 1)
                 {
                     sR = "00" + sR;
@@ -836,7 +826,7 @@ namespace SelbeTia
                 sNow = sR + " " + sG + " " + sB;
                 WriteMenuColor(sNow);
                 sMenuBackColor = sNow;
-                textBoxMenuColor.BackColor = get;
+                textBoxMenuColor.BackColor = oColor;
 
             }
             catch (Exception ex)
