@@ -134,8 +134,7 @@ namespace PriveLio.Networking
                 {
                     WriteLog("Empfangen des AuthKeyWords gestartet");
                     len = ClientSocket.Client.Receive(RecvBytes);//len > 0 ok
-                    AntwortString = RecvBytes.ToString();
-                    chars = new char[len]; ;
+                    chars = new char[len];
                     d.GetChars(RecvBytes, 0, len, chars, 0);
                     AntwortString = new System.String(chars);
                     WriteLog("Empfangen des AuthKeyWords erfolgreich abgeschlossen");
@@ -235,7 +234,7 @@ namespace PriveLio.Networking
 
                         int len = ClientSocket.Client.Receive(RecvBytes);
                         Connected = len > 0; //0 Bytes: der Server hat die Verbindung geschlossen
-                        string recvString = RecvBytes.ToString();
+                        string recvString;
                         chars = new char[len];
                         int nChars = d.GetChars(RecvBytes, 0, len, chars, 0); //Anzahl der Zeichen, mit Umlauten weniger als Bytes
                         recvString = new System.String(chars, 0, nChars);

@@ -251,7 +251,7 @@ namespace PriveLio.Networking
                     if (len == 0)
                         break;
 
-                    string recvString = RecvBytes.ToString();
+                    string recvString;
                     chars = new char[len];
                     len = d.GetChars(RecvBytes, 0, len, chars, 0); //Anzahl der Zeichen, mit Umlauten weniger als Bytes
                     recvString = new System.String(chars, 0, len);
@@ -285,26 +285,26 @@ namespace PriveLio.Networking
         {
             byte[] bMsg;
 
-            int i2 = 1;
+            int i = 1;
 
             bMsg = System.Text.Encoding.UTF8.GetBytes(ProtokolEncoder(sMsg));
 
-            while (i2 <= iClients)
+            while (i <= iClients)
             {
 
                 try
                 {
                     WriteLog("Senden vorbereiten");
-                    int ilen = oClient[i2].Client.Send(bMsg);
-                    WriteLog("Senden von " + ilen.ToString() + " Bytes nach: [" + i2.ToString() + "] erfolgreich");
-                    i2++;
+                    int ilen = oClient[i].Client.Send(bMsg);
+                    WriteLog("Senden von " + ilen.ToString() + " Bytes nach: [" + i.ToString() + "] erfolgreich");
+                    i++;
 
                 }
                 catch
                 {
-                    WriteLog("Senden der Nachricht fehlgeschlagen! " + i2.ToString());
-                    KillClient(i2);
-                    i2++;
+                    WriteLog("Senden der Nachricht fehlgeschlagen! " + i.ToString());
+                    KillClient(i);
+                    i++;
                 }
             }
             WriteLog("Senden abgeschlossen...");
