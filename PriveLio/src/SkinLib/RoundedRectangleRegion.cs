@@ -14,54 +14,53 @@ namespace PriveLio.SkinLib
         /// <returns>GraphicsPath</returns>
         public System.Drawing.Region GetCapsule(RectangleF BaseRect)
         {
-            GraphicsPath m_Path = new GraphicsPath();
+            GraphicsPath oPath = new GraphicsPath();
             try
             {
                 if (BaseRect.Width > BaseRect.Height)
                 {
-                    var ArcRect = BaseRect.Height;
+                    var ArcSize = BaseRect.Height;
                     RectangleF RectangleTo = (new RectangleF(BaseRect.Location,
-                        new SizeF(ArcRect, ArcRect)));
+                        new SizeF(ArcSize, ArcSize)));
 
                     // arc at the left hand side
-                    m_Path.AddArc(RectangleTo, 90, 180);
+                    oPath.AddArc(RectangleTo, 90, 180);
 
                     // arc at the right hand side
-                    RectangleTo.X = BaseRect.Right - ArcRect;
-                    m_Path.AddArc(RectangleTo, 270, 180);
+                    RectangleTo.X = BaseRect.Right - ArcSize;
+                    oPath.AddArc(RectangleTo, 270, 180);
                 }
                 else if (BaseRect.Height > BaseRect.Width)
                 {
-                    var ArcRect = BaseRect.Width;
+                    var ArcSize = BaseRect.Width;
                     RectangleF RectangleTo = (new RectangleF(BaseRect.Location,
-                        new SizeF(ArcRect, ArcRect)));
+                        new SizeF(ArcSize, ArcSize)));
 
                     // arc at the top
-                    m_Path.AddArc(RectangleTo, 180, 180);
+                    oPath.AddArc(RectangleTo, 180, 180);
 
                     // arc at the bottom
-                    RectangleTo.Y = BaseRect.Bottom - ArcRect;
-                    m_Path.AddArc(RectangleTo, 0, 180);
+                    RectangleTo.Y = BaseRect.Bottom - ArcSize;
+                    oPath.AddArc(RectangleTo, 0, 180);
                 }
                 else
                 {
                     // this will create a circle
-                    m_Path.AddEllipse(BaseRect);
+                    oPath.AddEllipse(BaseRect);
                 }
             }
-            catch (Exception excError)
+            catch (Exception)
             {
-                string err = excError.Message;
-                m_Path.AddEllipse(BaseRect);
+                oPath.AddEllipse(BaseRect);
             }
             finally
             {
-                m_Path.CloseFigure();
+                oPath.CloseFigure();
             }
 
-            using (m_Path)
+            using (oPath)
             {
-                return new Region(m_Path);
+                return new Region(oPath);
             }
 
         }
@@ -91,26 +90,26 @@ namespace PriveLio.SkinLib
 
             float Diameter = (Radius + Radius);
             RectangleF TheRect = new RectangleF(BaseRect.Location, new SizeF(Diameter, Diameter));
-            GraphicsPath m_Path = (new GraphicsPath());
-            m_Path.AddArc(TheRect, 180, 90);
+            GraphicsPath oPath = new GraphicsPath();
+            oPath.AddArc(TheRect, 180, 90);
 
             // CW from top left
             TheRect.X = BaseRect.Right - Diameter;
-            m_Path.AddArc(TheRect, 270, 90);
+            oPath.AddArc(TheRect, 270, 90);
             // CW from top right
 
             TheRect.Y = BaseRect.Bottom - Diameter;
-            m_Path.AddArc(TheRect, 0, 90);
+            oPath.AddArc(TheRect, 0, 90);
             // CW from bottom right
 
             TheRect.X = BaseRect.Left;
-            m_Path.AddArc(TheRect, 90, 90);
+            oPath.AddArc(TheRect, 90, 90);
             // CW from bottom left
 
-            m_Path.CloseFigure();
-            using (m_Path)
+            oPath.CloseFigure();
+            using (oPath)
             {
-                return new System.Drawing.Region(m_Path);
+                return new System.Drawing.Region(oPath);
             }
         }
     }
