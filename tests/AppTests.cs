@@ -114,6 +114,13 @@ namespace XPlay.Tests
             main.Show();
             Priv.Set(main, "sOpenedSong", Media.Mp3(Path.Combine(dir, "a.mp3"), "Artist", "Title", "Album", 5));
             Priv.Call(main, "PlaySong");
+            // A click on the seek bar holds the mouse; under Mono it does not always focus the bar.
+            TrackBar seekBar = Priv.Get<TrackBar>(main, "trackBarCurrPos");
+            seekBar.Value = 3;
+            seekBar.Capture = true;
+            Priv.Click(main, "trackBarCurrPos_Scroll");
+            seekBar.Capture = false;
+            Assert.InRange(Priv.Get<FmodKlasse>(main, "oPlayer").GetCurrentPosition(), 3000, 5000);
             Button pause = Priv.Get<Button>(main, "buttonPause");
             Priv.Click(main, "buttonPause_Click");
             Assert.Equal(Color.Orange, pause.BackColor);

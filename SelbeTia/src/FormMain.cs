@@ -839,10 +839,10 @@ namespace SelbeTia
         {
             try
             {
-                // Only a scroll made while the bar has focus seeks, so that Value updates from the
-                // timer do not seek. The bar's seconds go back to milliseconds, so 90 seeks to
-                // 90000.
-                if (this.trackBarCurrPos.Focused)
+                // Only a scroll made while the bar has focus or holds the mouse seeks, so that Value
+                // updates from the timer do not seek. The bar's seconds go back to milliseconds, so
+                // 90 seeks to 90000.
+                if (this.trackBarCurrPos.Focused || this.trackBarCurrPos.Capture)
                 {
                     this.oPlayer.SetCurrentposition(this.trackBarCurrPos.Value * 1000);
                 }
