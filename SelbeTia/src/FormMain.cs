@@ -926,7 +926,12 @@ namespace SelbeTia
             FormSettings fs = new FormSettings();
             try
             {
-                fs.ShowDialog();
+                if (fs.ShowDialog() == DialogResult.Abort)
+                {
+                    // A new X-Play was started for the engine change, so this one closes.
+                    this.Close();
+                    return;
+                }
                 // The settings dialog reports opacity as a percentage, which is applied before the
                 // configuration is reloaded.
                 this.Opacity = fs.GetTransparency() * 0.01;

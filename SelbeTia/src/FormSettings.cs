@@ -781,7 +781,8 @@ namespace SelbeTia
                 // The restart path is relative, so it depends on the working directory being the
                 // program folder.
                 Process.Start("X-Play.exe");
-                Environment.Exit(0);
+                // The settings close with Abort, and FormMain then closes as at Exit.
+                this.DialogResult = DialogResult.Abort;
             }
             
         }
