@@ -95,11 +95,14 @@ namespace XPlay.Tests
             NetworkingServer server = StartServer();
             try
             {
+                TcpClient anna = RawLogin(server, "Anna#geheim");
                 int auth = -5;
                 // "Incorrect Passwort" is shown in a message box, closed here.
                 Assert.Single(Boxes.Dismiss(() => auth = new NetworkingClient().ConnectToCBServer("127.0.0.1", 55555, "Eve", "falsch")));
                 Assert.Equal(1, auth);
-                Assert.Equal(0, server.iClients);
+                Assert.Equal(1, server.iClients);
+                Assert.Equal(0, anna.Available); // the refusal goes to Eve alone
+                anna.Close();
             }
             finally
             {
@@ -162,6 +165,9 @@ namespace XPlay.Tests
             try
             {
                 new TcpClient("127.0.0.1", 55555).Close(); // an empty login
+                TcpClient reset = new TcpClient("127.0.0.1", 55555);
+                reset.Client.LingerState = new LingerOption(true, 0);
+                reset.Close(); // an empty login that ends in a reset
                 using (TcpClient nameOnly = new TcpClient("127.0.0.1", 55555) { ReceiveTimeout = 3000 })
                 {
                     nameOnly.Client.Send(Encoding.UTF8.GetBytes("Gast"));

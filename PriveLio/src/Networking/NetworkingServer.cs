@@ -97,9 +97,11 @@ namespace PriveLio.Networking
                 i = 1;
                 while (i < RecvThread.Length && RecvThread[i] != null && RecvThread[i].IsAlive) //erste Nummer ohne laufenden Empfangsthread
                     i++;
+                bool bAccepted = false;
                 try
                 {
                     oClient[i] = oServer.AcceptTcpClient();//akzeptiere neue Verbindung
+                    bAccepted = true;
                     WriteLog("Client Nummer " + i.ToString() + " wurde accepted");
                     WriteLog("Client IP-Adresse: " + oClient[i].Client.RemoteEndPoint.ToString());
 
@@ -142,7 +144,9 @@ namespace PriveLio.Networking
                 catch
                 {
                     WriteLog("Acception failed: " + i.ToString());
-                    break;
+                    if (!bAccepted)
+                        break; //scheitert das Annehmen selbst, etwa am gestoppten Listener, endet die Schleife
+                    oClient[i].Close(); //scheitert nur die Anmeldung dieses Clients, werden die nächsten weiter angenommen
                 }
 
             }
